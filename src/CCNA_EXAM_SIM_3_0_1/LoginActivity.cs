@@ -216,6 +216,9 @@ namespace CCNA
                     Intent gotofeed = new Intent(this, typeof(Feedback));
                     StartActivity(gotofeed);
                     return true;
+                case Resource.Id.help:
+                    StartActivity(new Intent(this, typeof(FrequentQuesActivity)));
+                    return true;
                 default:
                     return base.OnOptionsItemSelected(item);
             }

@@ -81,6 +81,7 @@ namespace CCNA
 			Img = FindViewById<ImageView>(Resource.Id.imgzoom);
             int imgid = Resources.GetIdentifier(Imgname, "drawable", PackageName);
 			Img.SetImageResource (imgid);
+			Img.Click += cmdZoom_Click;
 			NumOfPlaceholders = GetNumPlaceholder (qid);
 
 			if (glbexamType == 1 || glbexamType == 2) {

@@ -139,6 +139,8 @@ namespace CCNA
 					FindViewById<TextView> (Resource.Id.txtReview).Visibility = Android.Views.ViewStates.Visible;
 
 				} else {
+				if (GetCorrectDragAns1 (qid, 1) == 0)
+					RandomizeQuestions (total, qid);
 				GenerateQuestions (total, qid);
 				}
 

@@ -106,7 +106,11 @@ namespace CCNA
         public override void OnBackPressed()
         {
 
-           if(rev==1)
+           if (drag == 1)
+            {
+                DragNDropActivity1.connection.Open();
+            }
+           else if(rev==1)
             {
                 ExamReviewQues.connection.Open();
             }
@@ -128,7 +132,11 @@ namespace CCNA
         // Getting Closed with Close Button ..
         private void cmdClose_Click(object sender, EventArgs e)
         {
-            if (rev == 1)
+            if (drag == 1)
+            {
+                DragNDropActivity1.connection.Open();
+            }
+            else if (rev == 1)
             {
                 ExamReviewQues.connection.Open();
             }

@@ -60,6 +60,18 @@ namespace CCNA
 			
 			public const int about = 2130837558;
 			
+			public const int ansFeedback = 2130837716;
+			
+			public const int btnAnswer = 2130837717;
+			
+			public const int btnClose = 2130837718;
+			
+			public const int btnCloseExhibit = 2130837719;
+			
+			public const int btnCloseFlashCard = 2130837720;
+			
+			public const int btnReset = 2130837721;
+			
 			public const int butCancel = 2130837559;
 			
 			public const int butClose = 2130837560;
@@ -82,6 +94,8 @@ namespace CCNA
 			
 			public const int butSub = 2130837567;
 			
+			public const int button1 = 2130837722;
+			
 			public const int CanName = 2130837506;
 			
 			public const int canName = 2130837568;
@@ -94,19 +108,63 @@ namespace CCNA
 			
 			public const int chkReview = 2130837570;
 			
+			public const int chkRQuestion = 2130837723;
+			
 			public const int Close = 2130837509;
+			
+			public const int cmdCkNotes = 2130837724;
+			
+			public const int cmdClose = 2130837725;
+			
+			public const int cmdclose = 2130837742;
+			
+			public const int cmdClose2 = 2130837726;
 			
 			public const int cmdConf = 2130837571;
 			
+			public const int cmdEnd = 2130837727;
+			
+			public const int cmdExhibit = 2130837728;
+			
+			public const int cmdExitM = 2130837729;
+			
+			public const int cmdExplain = 2130837730;
+			
 			public const int cmdFullScreen = 2130837572;
 			
+			public const int cmdLoginExit = 2130837731;
+			
+			public const int cmdLoginSubmit = 2130837732;
+			
+			public const int cmdNext = 2130837733;
+			
+			public const int cmdPrev = 2130837734;
+			
+			public const int cmdReset = 2130837735;
+			
+			public const int cmdReviewQues = 2130837736;
+			
+			public const int cmdSave = 2130837737;
+			
+			public const int cmdShow = 2130837738;
+			
+			public const int cmdShowAns = 2130837739;
+			
+			public const int cmd_cancel = 2130837740;
+			
+			public const int cmd_send = 2130837741;
+			
 			public const int contact = 2130837573;
+			
+			public const int corrAns = 2130837743;
 			
 			public const int ctlExListBox = 2130837574;
 			
 			public const int Date = 2130837510;
 			
 			public const int disclaimer = 2130837575;
+			
+			public const int ediEndQ = 2130837744;
 			
 			public const int emailBody = 2130837576;
 			
@@ -124,7 +182,13 @@ namespace CCNA
 			
 			public const int ExName = 2130837514;
 			
+			public const int explstFAQ = 2130837745;
+			
 			public const int ExTime = 2130837515;
+			
+			public const int faq = 2130837746;
+			
+			public const int feedback = 2130837747;
 			
 			public const int footer = 2130837578;
 			
@@ -132,7 +196,11 @@ namespace CCNA
 			
 			public const int frame2 = 2130837580;
 			
+			public const int grpExam = 2130837748;
+			
 			public const int grpExamMode = 2130837581;
+			
+			public const int grpLearning = 2130837749;
 			
 			public const int grpSelectExam = 2130837582;
 			
@@ -146,9 +214,19 @@ namespace CCNA
 			
 			public const int imageHelp1 = 2130837587;
 			
+			public const int imageView = 2130837750;
+			
 			public const int imageView1 = 2130837588;
 			
 			public const int imageView2 = 2130837589;
+			
+			public const int imgzoom = 2130837751;
+			
+			public const int imgzoom2 = 2130837752;
+			
+			public const int l2 = 2130837753;
+			
+			public const int label1 = 2130837754;
 			
 			public const int later = 2130837590;
 			
@@ -164,13 +242,27 @@ namespace CCNA
 			
 			public const int linearLayout1 = 2130837594;
 			
+			public const int linearLayout3 = 2130837755;
+			
 			public const int ListClose = 2130837520;
 			
 			public const int listQues = 2130837595;
 			
 			public const int listRes = 2130837596;
 			
+			public const int listView = 2130837756;
+			
 			public const int listView1 = 2130837597;
+			
+			public const int llquesOptions = 2130837758;
+			
+			public const int llquestionOptions = 2130837760;
+			
+			public const int llquesType = 2130837759;
+			
+			public const int llWeb = 2130837757;
+			
+			public const int lmain1 = 2130837761;
 			
 			public const int Lmain2 = 2130837521;
 			
@@ -181,6 +273,8 @@ namespace CCNA
 			public const int main = 2130837598;
 			
 			public const int MaxScr = 2130837524;
+			
+			public const int neverask = 2130837762;
 			
 			public const int Next = 2130837525;
 			
@@ -194,6 +288,8 @@ namespace CCNA
 			
 			public const int QStatus = 2130837530;
 			
+			public const int question = 2130837763;
+			
 			public const int QuestionNumber = 2130837531;
 			
 			public const int radioExam = 2130837599;
@@ -205,6 +301,14 @@ namespace CCNA
 			public const int radioReports = 2130837602;
 			
 			public const int rate = 2130837603;
+			
+			public const int ratenow = 2130837764;
+			
+			public const int rdoExam = 2130837765;
+			
+			public const int rdoLearn = 2130837766;
+			
+			public const int rdoResults = 2130837767;
 			
 			public const int Reset = 2130837532;
 			
@@ -232,6 +336,14 @@ namespace CCNA
 			
 			public const int scroll2 = 2130837609;
 			
+			public const int scrollView = 2130837768;
+			
+			public const int scrollView1 = 2130837769;
+			
+			public const int scrollView2 = 2130837770;
+			
+			public const int selQues = 2130837771;
+			
 			public const int serialno = 2130837610;
 			
 			public const int Show = 2130837539;
@@ -239,6 +351,8 @@ namespace CCNA
 			public const int ShowAns = 2130837540;
 			
 			public const int spinner1 = 2130837611;
+			
+			public const int splash = 2130837772;
 			
 			public const int SplitLine_hor1 = 2130837541;
 			
@@ -252,6 +366,8 @@ namespace CCNA
 			
 			public const int switch1 = 2130837615;
 			
+			public const int switchExamRev = 2130837773;
+			
 			public const int table1 = 2130837616;
 			
 			public const int table2 = 2130837617;
@@ -261,6 +377,8 @@ namespace CCNA
 			public const int table4 = 2130837619;
 			
 			public const int table5 = 2130837620;
+			
+			public const int tableAnsFeedback = 2130837774;
 			
 			public const int tableButton = 2130837621;
 			
@@ -272,9 +390,29 @@ namespace CCNA
 			
 			public const int tableDetails = 2130837625;
 			
+			public const int tablelayout0 = 2130837780;
+			
+			public const int tablelayout01 = 2130837781;
+			
 			public const int tableLayout1 = 2130837626;
 			
+			public const int tablelayout1 = 2130837782;
+			
+			public const int tablelayout1flashcard = 2130837783;
+			
 			public const int tableLayout2 = 2130837627;
+			
+			public const int tableLayout22 = 2130837775;
+			
+			public const int tableLayout23 = 2130837776;
+			
+			public const int tableLayout25 = 2130837777;
+			
+			public const int tableLayout33 = 2130837778;
+			
+			public const int tableLayout333 = 2130837779;
+			
+			public const int TableLayoutAns = 2130837708;
 			
 			public const int tableLayoutButtonBk = 2130837628;
 			
@@ -342,6 +480,14 @@ namespace CCNA
 			
 			public const int tableSelExam = 2130837660;
 			
+			public const int TblLayoutlower = 2130837709;
+			
+			public const int TblMain1 = 2130837710;
+			
+			public const int TblMain2 = 2130837711;
+			
+			public const int TextAttemp = 2130837712;
+			
 			public const int textExName = 2130837661;
 			
 			public const int textExNum = 2130837662;
@@ -350,9 +496,15 @@ namespace CCNA
 			
 			public const int textQid = 2130837664;
 			
+			public const int TextQID = 2130837713;
+			
+			public const int TextQues = 2130837714;
+			
 			public const int textSel1 = 2130837665;
 			
 			public const int textSel2 = 2130837666;
+			
+			public const int TextSerNo = 2130837715;
 			
 			public const int textSrno = 2130837667;
 			
@@ -384,9 +536,33 @@ namespace CCNA
 			
 			public const int textView9 = 2130837681;
 			
+			public const int textViewCanName = 2130837784;
+			
+			public const int textViewExDate = 2130837787;
+			
+			public const int textViewEXName = 2130837785;
+			
+			public const int textViewEXNum = 2130837786;
+			
+			public const int textViewExTime = 2130837788;
+			
+			public const int textViewMaxScore = 2130837789;
+			
+			public const int textViewPassScore = 2130837790;
+			
+			public const int textViewRes = 2130837791;
+			
+			public const int textViewScoreVal = 2130837792;
+			
 			public const int Time = 2130837543;
 			
+			public const int TMain1 = 2130837706;
+			
+			public const int TMain2 = 2130837707;
+			
 			public const int toEmail = 2130837682;
+			
+			public const int tvQuesid = 2130837793;
 			
 			public const int txt1 = 2130837683;
 			
@@ -403,6 +579,10 @@ namespace CCNA
 			public const int txtCName = 2130837686;
 			
 			public const int txtDate = 2130837689;
+			
+			public const int txtEName = 2130837794;
+			
+			public const int txtExamTime = 2130837795;
 			
 			public const int TxtExCode = 2130837545;
 			
@@ -424,7 +604,11 @@ namespace CCNA
 			
 			public const int TxtmaxScr = 2130837557;
 			
+			public const int txtname = 2130837807;
+			
 			public const int txtNightMode = 2130837693;
+			
+			public const int txtNote = 2130837796;
 			
 			public const int txtNotes = 2130837694;
 			
@@ -444,13 +628,25 @@ namespace CCNA
 			
 			public const int TxtResult = 2130837551;
 			
+			public const int txtReview = 2130837797;
+			
 			public const int txtRExamName = 2130837698;
 			
 			public const int TxtScDetails = 2130837552;
 			
+			public const int txtscore = 2130837808;
+			
 			public const int TxtScrObt = 2130837553;
 			
+			public const int txtSel1 = 2130837798;
+			
+			public const int txtSel2 = 2130837799;
+			
+			public const int txtSerial = 2130837800;
+			
 			public const int TxtSerialNo = 2130837554;
+			
+			public const int txtSlno = 2130837801;
 			
 			public const int txtSmall = 2130837699;
 			
@@ -458,7 +654,21 @@ namespace CCNA
 			
 			public const int TxtSrNo = 2130837555;
 			
+			public const int txtStatus = 2130837802;
+			
 			public const int TxtTime = 2130837556;
+			
+			public const int txtTot = 2130837803;
+			
+			public const int txt_message = 2130837804;
+			
+			public const int txt_subject = 2130837805;
+			
+			public const int txt_to = 2130837806;
+			
+			public const int visMain1 = 2130837809;
+			
+			public const int visMain11 = 2130837810;
 			
 			public const int webView1 = 2130837705;
 			
@@ -479,6 +689,28 @@ namespace CCNA
 			
 			public const int boxwidth = 2130903041;
 			
+			public const int ButtonHeight = 2130903043;
+			
+			public const int ButtonWidth = 2130903044;
+			
+			public const int defaultpixels = 2130903049;
+			
+			public const int Dragndrop1_height = 2130903045;
+			
+			public const int Dragndrop1_width = 2130903046;
+			
+			public const int fontSize = 2130903050;
+			
+			public const int frag_answer_text_size = 2130903051;
+			
+			public const int HeaderFontSizePx = 2130903047;
+			
+			public const int integer_exam_review_screen = 2130903052;
+			
+			public const int points = 2130903053;
+			
+			public const int TextSizeLarge = 2130903048;
+			
 			public const int txtsize = 2130903042;
 			
 			static Integer()
@@ -494,6 +726,8 @@ namespace CCNA
 		public partial class Layout
 		{
 			
+			public const int about = 2130968604;
+			
 			public const int alertbox = 2130968576;
 			
 			public const int CatListTemp = 2130968577;
@@ -502,21 +736,35 @@ namespace CCNA
 			
 			public const int disclaimer = 2130968579;
 			
+			public const int DragDropImage = 2130968598;
+			
 			public const int DragNDrop = 2130968580;
+			
+			public const int DragNdrop01 = 2130968599;
 			
 			public const int Exam = 2130968581;
 			
 			public const int ExamReviewQues = 2130968582;
 			
+			public const int examreviewques = 2130968605;
+			
 			public const int Exhibit = 2130968583;
 			
+			public const int exhibit = 2130968606;
+			
 			public const int feedback = 2130968584;
+			
+			public const int Feedback = 2130968600;
 			
 			public const int flashcard = 2130968585;
 			
 			public const int FrequentQues = 2130968586;
 			
+			public const int FrequentQuestions = 2130968601;
+			
 			public const int Grade = 2130968587;
+			
+			public const int GradeLayout = 2130968602;
 			
 			public const int ImageDragNDrop = 2130968588;
 			
@@ -525,6 +773,8 @@ namespace CCNA
 			public const int ListControl_Group = 2130968590;
 			
 			public const int Login = 2130968591;
+			
+			public const int login = 2130968607;
 			
 			public const int Mode = 2130968592;
 			
@@ -536,7 +786,13 @@ namespace CCNA
 			
 			public const int Review = 2130968596;
 			
+			public const int reviewalert = 2130968608;
+			
 			public const int ReviewListTemp = 2130968597;
+			
+			public const int ReviewScreenRowsLayout = 2130968603;
+			
+			public const int zMode = 2130968609;
 			
 			static Layout()
 			{
@@ -551,6 +807,8 @@ namespace CCNA
 		public partial class Menu
 		{
 			
+			public const int loginmenu = 2131034113;
+			
 			public const int myMenu = 2131034112;
 			
 			static Menu()
@@ -559,6 +817,23 @@ namespace CCNA
 			}
 			
 			private Menu()
+			{
+			}
+		}
+		
+		public partial class Mipmap
+		{
+			
+			public const int fullscreen_exit = 2131165184;
+			
+			public const int fullscreen_on = 2131165185;
+			
+			static Mipmap()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Mipmap()
 			{
 			}
 		}
