@@ -110,6 +110,8 @@ namespace Device
                 parts.Add("hidden");
             if (v.Background != null)
                 parts.Add("bg=" + v.Background);
+            if (v is TextView c && c.TextColor != null && !c.TextColor.Value.Equals(Android.Graphics.Color.Black))
+                parts.Add("fg=" + c.TextColor);
             if (v is ImageView image && image.ImageId != 0)
                 parts.Add("image=" + (Res.Name("Drawable", image.ImageId) ?? Res.Name("Mipmap", image.ImageId) ?? image.ImageId.ToString()));
             return string.Join(" ", parts);

@@ -65,7 +65,9 @@ namespace Android.Widget
 
         public void SetTextSize(ComplexUnitType unit, float size) { }
 
-        public void SetTextColor(Color color) { }
+        internal Color? TextColor;
+
+        public void SetTextColor(Color color) { TextColor = color; }
 
         public void SetWidth(int pixels) { }
 
