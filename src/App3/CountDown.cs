@@ -58,6 +58,10 @@ namespace CCNA
             {
                 DragNDropActivity1.connection.Close();
             }
+            if (MainActivity.sqlDrag2 == true)
+            {
+                DragNDropActivity2.connection.Close();
+            }
             if (MainActivity.sqlNotes == true)
             {
                 Notes.connection.Close();
