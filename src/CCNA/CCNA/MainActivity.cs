@@ -288,6 +288,8 @@ namespace CCNA
             llmain.SetBackgroundColor(NightMode == 0 ? Android.Graphics.Color.White : Android.Graphics.Color.Black);
             Android.Graphics.Color txtColor = NightMode == 0 ? Android.Graphics.Color.Black : Android.Graphics.Color.White;
 
+            FindViewById<TextView>(Resource.Id.ExamName).SetTextColor(txtColor);
+            FindViewById<TextView>(Resource.Id.txtExamTime).SetTextColor(txtColor);
             TextView txtQID = FindViewById<TextView>(Resource.Id.TxtQid);
             txtQID.Text = "Question ID: " + qid.ToString();
             txtQID.SetTextColor(txtColor);
