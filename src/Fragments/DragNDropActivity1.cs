@@ -301,6 +301,7 @@ namespace CCNA
 				TextView txtview = FindViewById<TextView> (i);
 				txtview.Text = "Placeholder";
 				txtview.SetBackgroundColor (Color.LightBlue);
+				txtview.Tag = null;
 			}
 
 			ResetAttempted (qid);
