@@ -254,6 +254,7 @@ namespace CCNA
 			var Notes = new Intent(this, typeof(Notes));
 			Notes.PutExtra("qid1", qid);
 			Notes.PutExtra("res", res);
+			Notes.PutExtra("nightmode", NightMode);
 			Notes.PutExtra("fullscreen", fullscreen);
 			StartActivity (Notes);
 		}
