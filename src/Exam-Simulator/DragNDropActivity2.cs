@@ -324,7 +324,7 @@ tableRow.SetPadding(5,5,5,5);
 tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
-tbLayot.AddView(tableRow);
+tbLayout.AddView(tableRow);
 }
 else
 {
@@ -335,7 +335,7 @@ tableRow.SetPadding(5,5,5,5);
 tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txtB,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
-tbLayot.AddView(tableRow);
+tbLayout.AddView(tableRow);
 }
 
 }  

@@ -182,10 +182,13 @@ namespace CCNA.Tests
                 Assert.Contains(Off2, dt2b);
 
                 string dt3 = app.Do("back", "tap cmdNext", "tap cmdNext", "tap cmdExhibit");
-                Assert.Contains("TextView 11 \"DHCPDISCOVER\" bg=Green", dt3);
-                Assert.Contains("TextView 12 \"DHCPREQUEST\" bg=Red", dt3);
-                Assert.Contains("TextView 13 \"\" bg=Red", dt3);
-                Assert.Contains("TextView 12 \"DHCPOFFER\" bg=LightGray", dt3);
+                string[] tables = dt3.Split("TableLayout TMain2");
+                Assert.Contains("TextView 11 \"DHCPDISCOVER\" bg=Green", tables[0]);
+                Assert.Contains("TextView 12 \"DHCPREQUEST\" bg=Red", tables[0]);
+                Assert.Contains("TextView 13 \"\" bg=Red", tables[0]);
+                Assert.DoesNotContain("bg=LightGray", tables[0]);
+                Assert.Contains("TextView 12 \"DHCPOFFER\" bg=LightGray", tables[1]);
+                Assert.DoesNotContain("bg=Red", tables[1]);
                 Assert.Contains("Button cmdReset \"Reset\" disabled", dt3);
                 Assert.Contains("Button cmdShow \"Show Answer\" disabled", dt3);
                 Assert.Contains("TextView txtStatus \"Wrongly Answered\"", app.Do("tap cmdClose"));
