@@ -465,7 +465,7 @@ int scrollArea = 50;
 if (mYPos < scrollArea) {
 scrollv.ScrollBy(0, -30);
 }
-if (mYPos + scrollArea > (50)) {
+if (mYPos + scrollArea > scrollv.Height) {
 scrollv.ScrollBy(0, 30);
 }
 
@@ -619,10 +619,11 @@ using(SqliteCommand selectCommand = connection.CreateCommand())
 selectCommand.CommandText = "SELECT AnsSel FROM DragNDrop1 WHERE QId=@qid AND AnsInd=@i";
 selectCommand.Parameters.Add(new SqliteParameter("@qid",qid));
 selectCommand.Parameters.Add(new SqliteParameter("@i",i));
-SqliteDataReader reader;
-reader = selectCommand.ExecuteReader();
+using(SqliteDataReader reader = selectCommand.ExecuteReader())
+{
 reader.Read();
 sel = Int32.Parse(reader["AnsSel"].ToString()); 
+}
 }
 return sel;
 }
@@ -635,10 +636,11 @@ using(SqliteCommand selectCommand = connection.CreateCommand())
 selectCommand.CommandText = "SELECT AnsInd FROM DragNDrop1 WHERE QId=@qid AND Question=@i";
 selectCommand.Parameters.Add(new SqliteParameter("@qid",qid));
 selectCommand.Parameters.Add(new SqliteParameter("@i",i));
-SqliteDataReader reader;
-reader = selectCommand.ExecuteReader();
+using(SqliteDataReader reader = selectCommand.ExecuteReader())
+{
 reader.Read();
 sel=Int32.Parse(reader["AnsInd"].ToString()); 
+}
 }
 return sel;
 }
@@ -684,10 +686,11 @@ using(SqliteCommand selectCommand = connection.CreateCommand())
 selectCommand.CommandText = "SELECT Answer FROM DragNDrop1 WHERE AnsInd=@i AND Qid=@qid";
 selectCommand.Parameters.Add(new SqliteParameter("@qid",qid));
 selectCommand.Parameters.Add(new SqliteParameter("@i",sr));
-SqliteDataReader reader;
-reader = selectCommand.ExecuteReader();
+using(SqliteDataReader reader = selectCommand.ExecuteReader())
+{
 reader.Read();
 answer=reader["Answer"].ToString(); 
+}
 }
 return answer;
 }
@@ -699,10 +702,11 @@ using(SqliteCommand selectCommand = connection.CreateCommand())
 selectCommand.CommandText = "SELECT Question FROM DragNDrop1 WHERE AnsInd=@i AND Qid=@qid";
 selectCommand.Parameters.Add(new SqliteParameter("@qid",qid));
 selectCommand.Parameters.Add(new SqliteParameter("@i",sr));
-SqliteDataReader reader;
-reader = selectCommand.ExecuteReader();
+using(SqliteDataReader reader = selectCommand.ExecuteReader())
+{
 reader.Read();
 question=reader["Question"].ToString(); 
+}
 }
 return question;
 }
@@ -715,10 +719,11 @@ using(SqliteCommand selectCommand = connection.CreateCommand())
 selectCommand.CommandText = "SELECT Answer FROM DragNDrop1 WHERE AnsInd=@i AND Qid=@qid";
 selectCommand.Parameters.Add(new SqliteParameter("@qid",qid));
 selectCommand.Parameters.Add(new SqliteParameter("@i",sr));
-SqliteDataReader reader;
-reader = selectCommand.ExecuteReader();
+using(SqliteDataReader reader = selectCommand.ExecuteReader())
+{
 reader.Read();
 question=reader["Answer"].ToString(); 
+}
 }
 return question;
 }

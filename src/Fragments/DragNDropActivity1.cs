@@ -463,7 +463,7 @@ namespace CCNA
 				if (dragY < step) {
 					scrollv.ScrollBy (0, -30);
 				} 
-				if ((dragY + step) > 50) {
+				if ((dragY + step) > scrollv.Height) {
 					scrollv.ScrollBy (0, 30);
 				}
 			}
@@ -569,10 +569,11 @@ namespace CCNA
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT DISTINCT Answer FROM DragDropType1 WHERE Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
-				SqliteDataReader rdr = cmd.ExecuteReader ();
-				while (rdr.Read ()) {
-					AnsValues.Add (rdr ["Answer"].ToString());
+				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
+					while (rdr.Read ()) {
+						AnsValues.Add (rdr ["Answer"].ToString());
 
+					}
 				}
 			}
 			return AnsValues;
@@ -639,9 +640,10 @@ namespace CCNA
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT QName FROM Type1ImagePath WHERE QID=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
-				SqliteDataReader rdr = cmd.ExecuteReader ();
-				rdr.Read ();
-				quesNumber = rdr ["QName"].ToString ();
+				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
+					rdr.Read ();
+					quesNumber = rdr ["QName"].ToString ();
+				}
 			}
 			return quesNumber;
 		}
@@ -698,9 +700,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Answer FROM DragDropType1 WHERE Qid=@qid AND Dispcoranssrno=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i",i));
-				SqliteDataReader rdr = cmd.ExecuteReader ();
-				rdr.Read ();
-				AnsorderCoor = rdr ["Answer"].ToString ();
+				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
+					rdr.Read ();
+					AnsorderCoor = rdr ["Answer"].ToString ();
+				}
 			}
 			return AnsorderCoor;
 		}
@@ -712,9 +715,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Answer FROM DragDropType1 WHERE Qid=@qid AND AnsSrNo=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i",i));
-				SqliteDataReader rdr = cmd.ExecuteReader ();
-				rdr.Read ();
-				AnsorderCoor = rdr ["Answer"].ToString ();
+				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
+					rdr.Read ();
+					AnsorderCoor = rdr ["Answer"].ToString ();
+				}
 			}
 			return AnsorderCoor;
 		}
@@ -736,9 +740,10 @@ namespace CCNA
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT ImgPathType1 FROM Type1ImagePath WHERE QID=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
-				SqliteDataReader rdr = cmd.ExecuteReader ();
-				rdr.Read ();
-				imgnam = rdr ["ImgPathType1"].ToString ();
+				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
+					rdr.Read ();
+					imgnam = rdr ["ImgPathType1"].ToString ();
+				}
 			}
 			return imgnam;
 		}

@@ -497,9 +497,10 @@ namespace CCNA
 
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				while (reader.Read ()) {
-					qvalues.Add (reader ["Question"].ToString ());
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					while (reader.Read ()) {
+						qvalues.Add (reader ["Question"].ToString ());
+					}
 				}
 			}
 
@@ -805,7 +806,7 @@ namespace CCNA
                 if(y < new_y){
                     scrollv.ScrollBy (0, -30);
                 }
-                if (y+new_y > 50)
+                if (y+new_y > scrollv.Height)
                 {
                     scrollv.ScrollBy (0, 30);
                 }
@@ -942,9 +943,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Question FROM DragNDrop WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans = reader ["Question"].ToString ();
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans = reader ["Question"].ToString ();
+				}
 
 			}
 			return ans;
@@ -964,9 +966,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT AnsRand FROM DragNDrop WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans =int.Parse (reader ["AnsRand"].ToString ());
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans =int.Parse (reader ["AnsRand"].ToString ());
+				}
 
 			}
 			return ans;
@@ -993,9 +996,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Question FROM DragNDrop WHERE AnsRand=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans = reader ["Question"].ToString ();
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans = reader ["Question"].ToString ();
+				}
 
 			}
 			return ans;
@@ -1009,9 +1013,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Answer FROM DragNDrop WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans = reader ["Answer"].ToString ();
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans = reader ["Answer"].ToString ();
+				}
 			}
 
 			return ans;
@@ -1025,9 +1030,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Question FROM DragNDrop WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans = reader ["Question"].ToString ();
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans = reader ["Question"].ToString ();
+				}
 			}
 
 			return ans;
@@ -1080,9 +1086,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT AnsSel FROM DragNDrop WHERE QId=@qid AND AnsRand=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", i));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				sel = int.Parse(reader ["AnsSel"].ToString ());
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					sel = int.Parse(reader ["AnsSel"].ToString ());
+				}
 			}
 			return sel;
 		}
@@ -1093,9 +1100,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT AnsSel FROM DragNDrop WHERE QId=@qid AND AnsSrno=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", i));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				sel = int.Parse(reader ["AnsSel"].ToString ());
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					sel = int.Parse(reader ["AnsSel"].ToString ());
+				}
 			}
 			return sel;
 		}
@@ -1108,9 +1116,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Question FROM DragNDrop WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans = reader ["Question"].ToString ();
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans = reader ["Question"].ToString ();
+				}
 
 			}
 			return ans;
@@ -1123,12 +1132,13 @@ namespace CCNA
 				cmd.CommandText = "SELECT AnsSel,AnsRand FROM DragNDrop WHERE QId=@qid AND AnsSrno=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", i));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				temp = int.Parse(reader ["AnsSel"].ToString ());
-				sel [0] = temp;
-				temp = int.Parse(reader ["AnsRand"].ToString ());
-				sel [1] = temp;
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					temp = int.Parse(reader ["AnsSel"].ToString ());
+					sel [0] = temp;
+					temp = int.Parse(reader ["AnsRand"].ToString ());
+					sel [1] = temp;
+				}
 			}
 			return sel;
 		}
@@ -1141,9 +1151,10 @@ namespace CCNA
 				cmd.CommandText = "SELECT Question FROM DragNDrop WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
-				SqliteDataReader reader = cmd.ExecuteReader ();
-				reader.Read ();
-				ans = reader ["Question"].ToString ();
+				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
+					reader.Read ();
+					ans = reader ["Question"].ToString ();
+				}
 
 			}
 			return ans;

@@ -49,6 +49,9 @@ namespace Android.Views
 
         public float GetY() { return 0; }
 
+        // Nothing is laid out here, so a view's height is 0, as on Android before layout.
+        public int Height { get { return 0; } }
+
         public bool RequestFocus() { return true; }
 
         public void ScrollBy(int x, int y) { }
