@@ -54,6 +54,9 @@ namespace CCNA
             txtStatus = FindViewById<TextView>(Resource.Id.txtStatus);
             ExName = GetExamName();
 
+			//numbers indicate font size,should be defined in appropriate resource file
+			pix = Resources.GetInteger(Resource.Integer.integer_exam_review_screen);  
+
             TextView txtExam = FindViewById<TextView>(Resource.Id.txtEName);
             txtExam.SetTextSize(ComplexUnitType.Sp,pix);
 			txtExam.Text = ExName;
@@ -80,9 +83,6 @@ namespace CCNA
 
 
 			cmdFullScreen.SetBackgroundColor(Android.Graphics.Color.White);
-
-			//numbers indicate font size,should be defined in appropriate resource file
-			pix = Resources.GetInteger(Resource.Integer.integer_exam_review_screen);  
 
             totQues = GetQuestIdRecCount();
 
@@ -607,9 +607,11 @@ namespace CCNA
                 command.CommandText = "SELECT AnsSel FROM DragNDrop1 WHERE QId=@qid AND AnsInd=@i";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));//store column value into localvar in the iteration 
                 command.Parameters.Add(new SqliteParameter("@i", i));
-                SqliteDataReader DATA= command.ExecuteReader();
-                DATA.Read();
-                DragAnsIndex=int.Parse(DATA["AnsSel"].ToString());
+                using (SqliteDataReader DATA= command.ExecuteReader())
+                {
+                    DATA.Read();
+                    DragAnsIndex=int.Parse(DATA["AnsSel"].ToString());
+                }
 
             }
             return DragAnsIndex;
@@ -969,9 +971,11 @@ namespace CCNA
                 command.CommandText = "SELECT ExamName FROM Adminconfig WHERE SrNo=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", "1"));
             
-				SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                i = data["ExamName"].ToString();
+				using (SqliteDataReader data = command.ExecuteReader())
+				{
+					data.Read();
+					i = data["ExamName"].ToString();
+				}
             }
             return i;
         }
@@ -1020,9 +1024,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT QType FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                qtype = data["QType"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    qtype = data["QType"].ToString();
+                }
             }
 
             return qtype;
@@ -1041,10 +1047,12 @@ namespace CCNA
                 command.CommandText = "SELECT ExhibitPath FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
 
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
 
-                qImage = data["ExhibitPath"].ToString();
+                    qImage = data["ExhibitPath"].ToString();
+                }
             }
 
 
@@ -1106,13 +1114,15 @@ namespace CCNA
                 command.CommandText = "SELECT AnsSel,AnsRand FROM DragNDrop WHERE QId=@qid AND AnsSrno=@i";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));//store column value into localvar in the iteration 
                 command.Parameters.Add(new SqliteParameter("@i", i));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
 
-                DragAnsIndex = int.Parse(data["AnsSel"].ToString());//to get the ansindex which was dragged
-                DragSel1[0] = DragAnsIndex;
-                DragAnsIndex = int.Parse(data["AnsRand"].ToString());
-				DragSel1[1] = DragAnsIndex;
+                    DragAnsIndex = int.Parse(data["AnsSel"].ToString());//to get the ansindex which was dragged
+                    DragSel1[0] = DragAnsIndex;
+                    DragAnsIndex = int.Parse(data["AnsRand"].ToString());
+                    DragSel1[1] = DragAnsIndex;
+                }
 			}
 
             return DragSel1;
@@ -1147,10 +1157,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT QName FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
 
-                qquestions = data["QName"].ToString();
+                    qquestions = data["QName"].ToString();
+                }
             }
             return qquestions;
         }
@@ -1182,10 +1194,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();      //query to get count
-                data.Read();
+                using (SqliteDataReader data = command.ExecuteReader())      //query to get count
+                {
+                    data.Read();
 
-                cans = data["Index"].ToString();
+                    cans = data["Index"].ToString();
+                }
             }
             return cans;
         }
@@ -1204,10 +1218,12 @@ namespace CCNA
                 command.Parameters.Add(new SqliteParameter("@i", i));
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
 
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
 
-                ans = data["Answer"].ToString();
+                    ans = data["Answer"].ToString();
+                }
             }
 
             return ans;
@@ -1224,10 +1240,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
 
-                radioselected = int.Parse(data["Answer"].ToString());
+                    radioselected = int.Parse(data["Answer"].ToString());
+                }
             }
             return radioselected;
 
@@ -1245,10 +1263,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    abcd.Add(data["Index"].ToString());
+                    while (data.Read())
+                    {
+                        abcd.Add(data["Index"].ToString());
+                    }
                 }
             }
             return abcd;
@@ -1267,11 +1287,13 @@ namespace CCNA
             {
                 command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    abc.Add(data["Answer"].ToString());
+                    while (data.Read())
+                    {
+                        abc.Add(data["Answer"].ToString());
 
+                    }
                 }
             }
 
@@ -1301,10 +1323,12 @@ namespace CCNA
 				command.CommandText = "SELECT notesfor_ques FROM User_Notes WHERE QId=@qid";
 				command.Parameters.Add(new SqliteParameter("@qid", qid));
 
-				SqliteDataReader data = command.ExecuteReader();
-				data.Read();
+				using (SqliteDataReader data = command.ExecuteReader())
+				{
+					data.Read();
 
-				Notes = data["notesfor_ques"].ToString();
+					Notes = data["notesfor_ques"].ToString();
+				}
 			}
 			return Notes;
 

@@ -493,6 +493,7 @@ namespace CCNA
                 }
 
                 glbExamMode = true;
+                ExamSelected = radioExamGrp.CheckedRadioButtonId != -1;
                 SelQuestion = FindViewById<EditText>(Resource.Id.selQues);
                 var imm = (Android.Views.InputMethods.InputMethodManager)GetSystemService(Android.Content.Context.InputMethodService);
                 imm.HideSoftInputFromWindow(SelQuestion.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);

@@ -313,9 +313,11 @@ namespace CCNA
             {
                 exc.CommandText = "SELECT User_Name FROM Singuser_login WHERE User_id=@uid";
                 exc.Parameters.Add(new SqliteParameter("@uid", "2"));
-                SqliteDataReader dbEnum = exc.ExecuteReader();
-                dbEnum.Read();
-                retstring = dbEnum["User_Name"].ToString();
+                using (SqliteDataReader dbEnum = exc.ExecuteReader())
+                {
+                    dbEnum.Read();
+                    retstring = dbEnum["User_Name"].ToString();
+                }
             }
             return retstring;
         }
@@ -433,9 +435,11 @@ namespace CCNA
             {
                 sel.CommandText = "SELECT User_id FROM Singuser_login WHERE User_Name=@CandName";
                 sel.Parameters.Add(new SqliteParameter("@CandName", CandName));
-                SqliteDataReader dbEnum = sel.ExecuteReader();
-                dbEnum.Read();
-                retcanid = Convert.ToInt32(dbEnum["User_id"].ToString());
+                using (SqliteDataReader dbEnum = sel.ExecuteReader())
+                {
+                    dbEnum.Read();
+                    retcanid = Convert.ToInt32(dbEnum["User_id"].ToString());
+                }
             }
             return retcanid;
         }

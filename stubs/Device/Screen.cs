@@ -110,6 +110,8 @@ namespace Device
                 parts.Add("hidden");
             if (v.Background != null)
                 parts.Add("bg=" + v.Background);
+            if (v is TextView z && z.TextSize == 0)
+                parts.Add("size=0");
             if (v is TextView c && c.TextColor != null && !c.TextColor.Value.Equals(Android.Graphics.Color.Black))
                 parts.Add("fg=" + c.TextColor);
             if (v is ImageView image && image.ImageId != 0)

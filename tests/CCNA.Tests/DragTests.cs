@@ -67,8 +67,8 @@ namespace CCNA.Tests
                 app.Do("back");
                 Assert.Equal("0", Incorrect(app, 9));
 
-                // 2 right of 7: 2*100/7 = 28, times 10
-                Assert.Contains("TextView textViewScoreVal \"280\"", app.Do("tap EndExam"));
+                // 2 right of 7: 2*100/7 = 28.57, times 10, rounded up
+                Assert.Contains("TextView textViewScoreVal \"286\"", app.Do("tap EndExam"));
             }
         }
 

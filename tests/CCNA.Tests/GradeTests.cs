@@ -48,7 +48,7 @@ namespace CCNA.Tests
                 foreach (string v in new[] { "CanName \"Bob", "EXName \"CCNA Exam Simulator", "EXNum \"200-301", "ExDate \"" + Today })
                     Assert.Contains("textView" + v + "\"", s);
                 Assert.Matches("textViewExTime \"\\d+:\\d+:\\d+\"", s);
-                Sheet(s, "1000", "700", "330", false);
+                Sheet(s, "1000", "700", "334", false);
                 Assert.Contains(Cat(1, "IP Connectivity", "50"), s);
                 Assert.Contains(Cat(2, "Security Fundamentals", "0"), s);
                 Assert.DoesNotContain("Network Fundamentals", s);
@@ -116,6 +116,7 @@ namespace CCNA.Tests
                 Go(app, "tap Next", "tap layoutAns/1", "tap layoutAns/2", "tap Next", "tap Next", "tap layoutAns/0", "tap EndExam");   // Q2 a wrong pick, Q3 left, Q4 wrong, Q5 Q6 left
                 string s = Go(app, "tap cmdReviewQues");
                 Assert.Contains("txtStatus \"Correctly Answered\" bg=LightGreen", s);
+                Assert.Contains("TextView txtEName \"CCNA Exam Simulator\"\n", s);
                 Assert.Contains("RadioButton 1 \"Network layer\" checked disabled bg=LightGreen", s);
                 Assert.Contains("Button cmdCkNotes \"Notes\" fg=Green", s);
                 Assert.Contains("message \"You are at first question\"", Go(app, "tap cmdPrev"));
@@ -157,8 +158,9 @@ namespace CCNA.Tests
                 string annFile = Path.Combine(app.Dir, "Documents", app.Scalar("SELECT FileName FROM ResultsBrief"));
                 string annTime = app.Scalar("SELECT ExTime FROM ResultsBrief");
                 Go(app, "press OK", "tap cmdClose");
-                Go(app, Learn("Bob", 2, 1));
-                Go(app, "tap layoutAns/1", "tap EndExam", "tap cmdSave", "press OK", "tap cmdClose");   // Q1 right
+                Go(app, Learn("Bob", 3, 1));
+                string bobRows = Rows(Go(app, "tap layoutAns/1", "tap EndExam"));   // Q1 right, Q2 left, the drag Q3 never opened
+                Go(app, "tap cmdSave", "press OK", "tap cmdClose");
 
                 string list = Go(app, "tap cmdLoginSubmit", "tap rdoResults", "tap button1");
                 Assert.Contains("[0] LinearLayout\n      TextView canName \"Name: Ann\"\n      TextView ExDate \"Exam Date : " + Today + "\"\n      TextView ExTime \"Exam Time : "
@@ -179,12 +181,14 @@ namespace CCNA.Tests
                 Assert.Equal("Bob", app.Scalar("SELECT group_concat(CandidateName) FROM ResultsBrief"));
                 Assert.False(File.Exists(annFile));
                 Assert.DoesNotContain("Ann", Go(app, "tap cmdLoginSubmit", "tap rdoResults", "tap button1"));
-                Assert.Contains("textViewCanName \"Bob\"", Go(app, "item listRes 0"));
+                s = Go(app, "item listRes 0");
+                Assert.Contains("textViewCanName \"Bob\"", s);
+                Assert.Equal(bobRows, Rows(s));
             }
         }
 
         [Fact]
-        public void ExamRoundsItsShareOfMaxScoreLearnTruncatesThePercentageAndAScoreEqualToPassPasses()
+        public void ExamRoundsItsShareOfMaxScoreLearnRoundsTenTimesThePercentageUpAndAScoreEqualToPassPasses()
         {
             using (var app = new AppSession())
             {
@@ -192,9 +196,10 @@ namespace CCNA.Tests
                 string[] twoOfThree = { "tap layoutAns/1", "tap Next", "tap layoutAns/1", "tap layoutAns/3", "tap EndExam" };   // Q1, Q2 right, Q3 left
                 Go(app, Exam("Bob", 0));
                 Sheet(Go(app, twoOfThree), "100", "67", "67", true);
-                Go(app, "tap cmdClose");
+                Go(app, "tap cmdSave", "press OK", "tap cmdClose");
+                Assert.Equal("67", app.Scalar("SELECT Percentage FROM ResultsBrief"));
                 Go(app, Learn("Bob", 3, 1));
-                Sheet(Go(app, twoOfThree), "1000", "670", "660", false);
+                Sheet(Go(app, twoOfThree), "1000", "670", "667", false);
             }
         }
 

@@ -147,10 +147,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT Expln FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                var reader = command.ExecuteReader();
-                reader.Read();
+                using (var reader = command.ExecuteReader())
+                {
+                    reader.Read();
 
-                explText= reader["Expln"].ToString();
+                    explText= reader["Expln"].ToString();
+                }
 
             } //using SqliteCommand: C# calls dispose() automatically, It's in doc.
 

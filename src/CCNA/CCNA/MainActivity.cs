@@ -411,10 +411,12 @@ namespace CCNA
                     command.Parameters.Add(new SqliteParameter("@tot", totques));
                     command.Parameters.Add(new SqliteParameter("@start", ques - 1));
                 }
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    qids.Add(Convert.ToInt32(data["QId"].ToString()));
+                    while (data.Read())
+                    {
+                        qids.Add(Convert.ToInt32(data["QId"].ToString()));
+                    }
                 }
             }
             return qids;
@@ -509,9 +511,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT ExamName FROM AdminConfig WHERE SrNo=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", "1"));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                i = data["ExamName"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    i = data["ExamName"].ToString();
+                }
             }
             return i;
         }
@@ -546,9 +550,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT QType FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                qtype = data["QType"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    qtype = data["QType"].ToString();
+                }
             }
             return qtype;
         }
@@ -560,9 +566,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT ExhibitPath FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                qImage = data["ExhibitPath"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    qImage = data["ExhibitPath"].ToString();
+                }
             }
             return qImage;
         }
@@ -574,9 +582,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT QName FROM Questions WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                qquestions = data["QName"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    qquestions = data["QName"].ToString();
+                }
             }
             return qquestions;
         }
@@ -601,9 +611,11 @@ namespace CCNA
                 command.CommandText = "SELECT Answer FROM Answers WHERE [Index]=@i AND QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@i", i));
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                ans = data["Answer"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    ans = data["Answer"].ToString();
+                }
             }
             return ans;
         }
@@ -615,9 +627,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                data.Read();
-                cans = data["Index"].ToString();
+                using (SqliteDataReader data = command.ExecuteReader())
+                {
+                    data.Read();
+                    cans = data["Index"].ToString();
+                }
             }
             return cans;
         }
@@ -629,10 +643,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    abcd.Add(data["Index"].ToString());
+                    while (data.Read())
+                    {
+                        abcd.Add(data["Index"].ToString());
+                    }
                 }
             }
             return abcd;
@@ -645,10 +661,12 @@ namespace CCNA
             {
                 command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    abc.Add(data["Answer"].ToString());
+                    while (data.Read())
+                    {
+                        abc.Add(data["Answer"].ToString());
+                    }
                 }
             }
             return abc;

@@ -272,9 +272,11 @@ namespace CCNA
             {
                 command.CommandText = "SELECT notesfor_ques FROM User_Notes WHERE QId=@qid";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader r = command.ExecuteReader();
-                r.Read();
-                outputNotes = r["notesfor_ques"].ToString(); 
+                using (SqliteDataReader r = command.ExecuteReader())
+                {
+                    r.Read();
+                    outputNotes = r["notesfor_ques"].ToString(); 
+                }
             }
             return outputNotes;
         }

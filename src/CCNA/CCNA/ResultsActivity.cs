@@ -65,18 +65,20 @@ namespace CCNA
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT [Index],CandidateName,ExDate,ExTime,Percentage,Result FROM ResultsBrief ORDER BY [Index]";
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    index.Add(Convert.ToInt32(data["Index"].ToString()));
-                    list.Add(new ResultList.clsResults()
+                    while (data.Read())
                     {
-                        CName = data["CandidateName"].ToString(),
-                        EDate = data["ExDate"].ToString(),
-                        ETime = data["ExTime"].ToString(),
-                        Percentage = data["Percentage"].ToString(),
-                        Result = data["Result"].ToString(),
-                    });
+                        index.Add(Convert.ToInt32(data["Index"].ToString()));
+                        list.Add(new ResultList.clsResults()
+                        {
+                            CName = data["CandidateName"].ToString(),
+                            EDate = data["ExDate"].ToString(),
+                            ETime = data["ExTime"].ToString(),
+                            Percentage = data["Percentage"].ToString(),
+                            Result = data["Result"].ToString(),
+                        });
+                    }
                 }
             }
             return list;

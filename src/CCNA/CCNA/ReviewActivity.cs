@@ -66,18 +66,20 @@ namespace CCNA
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT QuestIds.[Index],QuestIds.QId,QName,Attempted,Bookmarked FROM QuestIds,Questions WHERE QuestIds.QId=Questions.QId ORDER BY QuestIds.[Index]";
-                SqliteDataReader data = command.ExecuteReader();
-                while (data.Read())
+                using (SqliteDataReader data = command.ExecuteReader())
                 {
-                    list.Add(new ReviewScreen.ReviewList()
+                    while (data.Read())
                     {
-                        SerNo = data["Index"].ToString(),
-                        QuestionID = data["QId"].ToString(),
-                        Question = data["QName"].ToString(),
-                        Attempted = data["Attempted"].ToString().Trim() == "1" ? "Attempted" : "Not Attempted",
-                        bkmarked = data["Bookmarked"].ToString(),
-                        NightMode = nightmode,
-                    });
+                        list.Add(new ReviewScreen.ReviewList()
+                        {
+                            SerNo = data["Index"].ToString(),
+                            QuestionID = data["QId"].ToString(),
+                            Question = data["QName"].ToString(),
+                            Attempted = data["Attempted"].ToString().Trim() == "1" ? "Attempted" : "Not Attempted",
+                            bkmarked = data["Bookmarked"].ToString(),
+                            NightMode = nightmode,
+                        });
+                    }
                 }
             }
             return list;

@@ -63,7 +63,9 @@ namespace Android.Widget
 
         public InputTypes InputType { get; set; } = InputTypes.ClassText;
 
-        public void SetTextSize(ComplexUnitType unit, float size) { }
+        internal float? TextSize;
+
+        public void SetTextSize(ComplexUnitType unit, float size) { TextSize = size; }
 
         internal Color? TextColor;
 
@@ -157,6 +159,8 @@ namespace Android.Widget
         public RadioGroup(Context context) : base(context) { }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+        public int CheckedRadioButtonId { get { return CheckedButton == null ? -1 : CheckedButton.Id; } }
 
         public override void AddView(View child)
         {

@@ -118,7 +118,7 @@ namespace CCNA {
                     }
 
                     if (line.Contains("unotes")) {
-                        string unotes = line.Split(':')[1];
+                        string unotes = line.Split(new char[] { ':' }, 2)[1];
                         InsertNotesFromFile(unotes, qidtemp);
                     }
 
@@ -140,6 +140,7 @@ namespace CCNA {
 
 
                 }
+                sr.Close();
 
                 int totalupdateques = GetQuestIdRecCount();
                 for (int i = 1; i <= totalupdateques; i++) {
@@ -231,11 +232,11 @@ namespace CCNA {
 
                     TextView showtotalscore = FindViewById<TextView>(Resource.Id.textViewScoreVal);
                     showtotalscore.SetTextSize(Android.Util.ComplexUnitType.Sp,pix);
-                    decimal temptottemp = (totcorans * 100 / totques);
+                    decimal temptottemp = ((decimal)totcorans * 100 / totques);
                     glbScoreObt = Math.Ceiling(temptottemp * 10);
                     showtotalscore.Text = glbScoreObt.ToString();
 
-                    decimal dd = (totcorans * 100 / totques);
+                    decimal dd = ((decimal)totcorans * 100 / totques);
                     glbperObt = Math.Round(dd, 0);
 
                     TextView showresult = FindViewById<TextView>(Resource.Id.textViewRes);
@@ -270,7 +271,7 @@ namespace CCNA {
                     glbScoreObt = Math.Round(temptottemp, 0);
                     showtotalscore.Text = glbScoreObt.ToString();
 
-                    decimal dd = (totcorans * 100 / totques);
+                    decimal dd = ((decimal)totcorans * 100 / totques);
                     glbperObt = Math.Round(dd, 0);
 
                     TextView showresult = FindViewById<TextView>(Resource.Id.textViewRes);
@@ -551,7 +552,7 @@ namespace CCNA {
                     int[] anss = GetDragAnsSel1(qid, ind);
 
 
-                    if (anss[0] == anss[1])
+                    if (anss[0] == anss[1] && anss[0] != 0)
                         calctotcorclickans++;
                 }
 
@@ -627,9 +628,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT QType FROM Questions WHERE QId=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                st = dr["QType"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    st = dr["QType"].ToString();
+                }
 
             }
             return st;
@@ -640,9 +642,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT User_Name FROM Singuser_login WHERE User_Id=@cid";
                 cmd.Parameters.Add(new SqliteParameter("@cid", cid));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                st = dr["User_Name"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    st = dr["User_Name"].ToString();
+                }
 
             }
             return st;
@@ -654,9 +657,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT ExamName FROM Adminconfig WHERE SrNo=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", "1"));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                st = dr["ExamName"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    st = dr["ExamName"].ToString();
+                }
 
             }
             return st;
@@ -668,9 +672,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT ExamNum FROM Adminconfig WHERE SrNo=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", "1"));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                st = dr["ExamNum"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    st = dr["ExamNum"].ToString();
+                }
 
             }
             return st;
@@ -691,9 +696,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                corans = dr["Index"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    corans = dr["Index"].ToString();
+                }
 
 
 
@@ -706,9 +712,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                selans = int.Parse(dr["Answer"].ToString());
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    selans = int.Parse(dr["Answer"].ToString());
+                }
 
 
             }
@@ -741,9 +748,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                while (dr.Read()) {
-                    corans.Add(dr["Index"].ToString());
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    while (dr.Read()) {
+                        corans.Add(dr["Index"].ToString());
+                    }
                 }
 
 
@@ -756,9 +764,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                while (dr.Read()) {
-                    selans.Add(dr["Answer"].ToString());
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    while (dr.Read()) {
+                        selans.Add(dr["Answer"].ToString());
+                    }
                 }
 
             }
@@ -816,12 +825,13 @@ namespace CCNA {
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
                 cmd.Parameters.Add(new SqliteParameter("@i",i));
 
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                tempcat = int.Parse(dr["AnsSel"].ToString());
-                retval[0] = tempcat;
-                tempcat = int.Parse(dr["AnsRand"].ToString());
-                retval[1] = tempcat;
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    tempcat = int.Parse(dr["AnsSel"].ToString());
+                    retval[0] = tempcat;
+                    tempcat = int.Parse(dr["AnsRand"].ToString());
+                    retval[1] = tempcat;
+                }
             }
             return retval;
         }
@@ -845,9 +855,10 @@ namespace CCNA {
                
                 cmd.CommandText = "SELECT FileName FROM ResultsBrief WHERE [Index]=@k";
                 cmd.Parameters.Add(new SqliteParameter("@k", pos));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                fname = dr["FileName"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    fname = dr["FileName"].ToString();
+                }
 
             }
             return fname;
@@ -962,9 +973,10 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT CatName FROM categories WHERE [Index]=@k";
                 cmd.Parameters.Add(new SqliteParameter("@k", k));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                st = dr["CatName"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    st = dr["CatName"].ToString();
+                }
 
             }
             return st;
@@ -1096,18 +1108,19 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT Score,PassScore,MaxScore,Percentage FROM ResultsBrief WHERE [Index]=@pos";
                 cmd.Parameters.Add(new SqliteParameter("@pos", pos));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                while (dr.Read()) {
-                    int tempscr = Convert.ToInt32(dr["Score"].ToString());
-                    int temppass = Convert.ToInt32(dr["PassScore"].ToString());
-                    int tempmax = Convert.ToInt32(dr["MaxScore"].ToString());
-                    int tempper = Convert.ToInt32(dr["Percentage"].ToString());
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    while (dr.Read()) {
+                        int tempscr = Convert.ToInt32(dr["Score"].ToString());
+                        int temppass = Convert.ToInt32(dr["PassScore"].ToString());
+                        int tempmax = Convert.ToInt32(dr["MaxScore"].ToString());
+                        int tempper = Convert.ToInt32(dr["Percentage"].ToString());
 
-                    retlist.Add(tempscr);
-                    retlist.Add(temppass);
-                    retlist.Add(tempmax);
-                    retlist.Add(tempper);
+                        retlist.Add(tempscr);
+                        retlist.Add(temppass);
+                        retlist.Add(tempmax);
+                        retlist.Add(tempper);
 
+                    }
                 }
 
             }
@@ -1119,14 +1132,15 @@ namespace CCNA {
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT CandidateName,ExamName,ExDate,ExTime,Result,ExamNum FROM ResultsBrief WHERE [Index]=@pos";
                 cmd.Parameters.Add(new SqliteParameter("@pos", pos));
-                SqliteDataReader dr = cmd.ExecuteReader();
-                while (dr.Read()) {
-                    retlist.Add(dr["CandidateName"].ToString());
-                    retlist.Add(dr["ExamName"].ToString());
-                    retlist.Add(dr["ExDate"].ToString());
-                    retlist.Add(dr["ExTime"].ToString());
-                    retlist.Add(dr["Result"].ToString());
-                    retlist.Add(dr["ExamNum"].ToString());
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    while (dr.Read()) {
+                        retlist.Add(dr["CandidateName"].ToString());
+                        retlist.Add(dr["ExamName"].ToString());
+                        retlist.Add(dr["ExDate"].ToString());
+                        retlist.Add(dr["ExTime"].ToString());
+                        retlist.Add(dr["Result"].ToString());
+                        retlist.Add(dr["ExamNum"].ToString());
+                    }
                 }
             }
             return retlist;
@@ -1151,9 +1165,10 @@ namespace CCNA {
                 cmd.CommandText = "SELECT notesfor_ques FROM User_Notes WHERE QId=@qid";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
 
-                SqliteDataReader dr = cmd.ExecuteReader();
-                dr.Read();
-                retNotes = dr["notesfor_ques"].ToString();
+                using (SqliteDataReader dr = cmd.ExecuteReader()) {
+                    dr.Read();
+                    retNotes = dr["notesfor_ques"].ToString();
+                }
 
             }
             return retNotes;

@@ -65,7 +65,7 @@ namespace CCNA
         {
             DateTime current = DateTime.Now;
             DateTime days = current.AddHours(2);
-            RemindLater(days.ToShortTimeString());
+            RemindLater(days.ToString());
             Finish();
             Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
         }
