@@ -23,11 +23,9 @@ namespace CCNA
             if (Tick != null)
                 Tick(millisUntilFinished);
 
-            var v = millisUntilFinished;
-
-            var hours = v / (1000 * 60 * 60);
-            var minutes = v / (1000 * 60) % 60;
-            var seconds = v / 1000 % 60;
+            var hours = millisUntilFinished / (1000 * 60 * 60);
+            var minutes = millisUntilFinished / (1000 * 60) % 60;
+            var seconds = millisUntilFinished / 1000 % 60;
 
             TextView textTime = m_owner.FindViewById<TextView>(Resource.Id.txtExamTime);
 
@@ -83,7 +81,7 @@ namespace CCNA
             }
 
 
-            //Added to update the bookmark and other information before launching the grading intent
+            //Update the bookmark and other information before launching the grading intent
             if (MainActivity.glbExamType == 0 || MainActivity.glbExamType == 500)
             {
 

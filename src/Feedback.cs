@@ -33,13 +33,11 @@ ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize | Android.Con
         public override void OnBackPressed()
         {
             this.Finish();
-            this.Finish();
             
         }
 
         private void cmdCancel_Click(System.Object sender, System.EventArgs e)
         {
-            this.Finish();
             this.Finish();
 
         }

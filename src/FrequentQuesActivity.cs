@@ -37,7 +37,6 @@ ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize | Android.Con
 
         void cmdclose_click(object sender, EventArgs e)
         {           
-            this.Finish();
             this.Finish();                
         }
         void CreateExpendableListData()

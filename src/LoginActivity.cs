@@ -52,8 +52,8 @@ namespace CCNA
             cmdLoginSubmit = FindViewById<Button>(Resource.Id.cmdLoginSubmit);
             cmdLoginExit = FindViewById<Button>(Resource.Id.cmdLoginExit);
 
-            ImageView img2 = FindViewById<ImageView>(Resource.Id.imageView);
-            img2.Click += new EventHandler(img2_Click);
+            ImageView imgFullVersion = FindViewById<ImageView>(Resource.Id.imageView);
+            imgFullVersion.Click += new EventHandler(imgFullVersion_Click);
 
             //wire up events
             cmdLoginSubmit.Click += new EventHandler(cmdLoginSubmit_Click);
@@ -61,8 +61,8 @@ namespace CCNA
 
             TextView CanName = FindViewById<TextView>(Resource.Id.label1);
 
-            LinearLayout LLout11 = FindViewById<LinearLayout>(Resource.Id.linearLayout1);
-            LLout11.RequestFocus();
+            LinearLayout linearLayout1 = FindViewById<LinearLayout>(Resource.Id.linearLayout1);
+            linearLayout1.RequestFocus();
 
             string retcandidate = GetCandidate();
             if (retcandidate != "")
@@ -86,30 +86,30 @@ namespace CCNA
 
         public static void DeleteQuestId()
         {
-            using (var select = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                select.CommandText = "DELETE FROM QuestIds";
-                select.ExecuteNonQuery();
+                command.CommandText = "DELETE FROM QuestIds";
+                command.ExecuteNonQuery();
 
             }
         }
 
         public static void DeleteAnsSelected()
         {
-            using (var select = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                select.CommandText = "DELETE FROM AnsSelected";
-                select.ExecuteNonQuery();
+                command.CommandText = "DELETE FROM AnsSelected";
+                command.ExecuteNonQuery();
 
             }
         }
 
         public static void DeleteUserNotes()
         {
-            using (var select = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                select.CommandText = "DELETE FROM User_Notes";
-                select.ExecuteNonQuery();
+                command.CommandText = "DELETE FROM User_Notes";
+                command.ExecuteNonQuery();
             }
         }
 
@@ -117,58 +117,58 @@ namespace CCNA
         {
            int resetint = 0;
            int settemp = 1;
-           using (var select = connection.CreateCommand())
+           using (var command = connection.CreateCommand())
            {
-               select.CommandText = "UPDATE DragNDrop SET AnsRand=@reset, AnsSel=@reset, AnsCor=@tempset";
-               select.Parameters.Add(new SqliteParameter("@reset", resetint));
-               select.Parameters.Add(new SqliteParameter("@tempset", settemp));
-               select.ExecuteNonQuery();
+               command.CommandText = "UPDATE DragNDrop SET AnsRand=@reset, AnsSel=@reset, AnsCor=@tempset";
+               command.Parameters.Add(new SqliteParameter("@reset", resetint));
+               command.Parameters.Add(new SqliteParameter("@tempset", settemp));
+               command.ExecuteNonQuery();
 
            }
         }
         public static void DeleteDragNDrop1()
         {
            int setreset = 0;
-           using (var select = connection.CreateCommand())
+           using (var command = connection.CreateCommand())
            {
-               select.CommandText = "UPDATE DragDropType1 SET AnsSel=@reset";
-               select.Parameters.Add(new SqliteParameter("@reset", setreset));
-               select.ExecuteNonQuery();
+               command.CommandText = "UPDATE DragDropType1 SET AnsSel=@reset";
+               command.Parameters.Add(new SqliteParameter("@reset", setreset));
+               command.ExecuteNonQuery();
 
            }
         }
         public static void DeleteDragNDrop2()
         {
            int setreset = 0;
-           using (var select = connection.CreateCommand())
+           using (var command = connection.CreateCommand())
            {
-               select.CommandText = "UPDATE DragNDrop1 SET AnsSel=@reset";
-               select.Parameters.Add(new SqliteParameter("@reset", setreset));
-               select.ExecuteNonQuery();
+               command.CommandText = "UPDATE DragNDrop1 SET AnsSel=@reset";
+               command.Parameters.Add(new SqliteParameter("@reset", setreset));
+               command.ExecuteNonQuery();
 
            }
         }
 
         public static void DeleteBookMark()
         {
-            using (var select = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                select.CommandText = "DELETE FROM BookMarkExam";
-                select.ExecuteNonQuery();
+                command.CommandText = "DELETE FROM BookMarkExam";
+                command.ExecuteNonQuery();
 
             }
         }
 
         public static void DeleteBookMark1()
         {
-            using (var select = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                select.CommandText = "DELETE FROM BookMark";
-                select.ExecuteNonQuery();
+                command.CommandText = "DELETE FROM BookMark";
+                command.ExecuteNonQuery();
 
             }
         }
-        void img2_Click(object sender, EventArgs e)
+        void imgFullVersion_Click(object sender, EventArgs e)
         {
             string strappid = "YOUR_FULL_VERSION_APP_ID";
             StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse("market://details?id=" + strappid)));
@@ -226,16 +226,15 @@ namespace CCNA
 
         public override void OnBackPressed()
         {
-            int nvrrmnd = CheckNeverRemind();
-            if (nvrrmnd == 1)
+            int neverRemind = CheckNeverRemind();
+            if (neverRemind == 1)
             {
                 connection.Close();
                 this.Finish();
                 Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
                 return;
             }
-            string currdate = "";
-            currdate = DateTime.Now.ToShortTimeString();
+            string currdate = DateTime.Now.ToShortTimeString();
             string remindagain = Checkremindagain();
             if (remindagain.Trim() == "0")
             {
@@ -267,16 +266,15 @@ namespace CCNA
 
  		void cmdLoginExit_Click(object sender, EventArgs e)
 		{
-            int nvrrmnd = CheckNeverRemind();
-            if (nvrrmnd == 1)
+            int neverRemind = CheckNeverRemind();
+            if (neverRemind == 1)
             {
                 connection.Close();
                 this.Finish();
                 Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
                 return;
             }
-            string currdate = "";
-            currdate = DateTime.Now.ToShortTimeString();
+            string currdate = DateTime.Now.ToShortTimeString();
             string remindagain = Checkremindagain();
             if (remindagain.Trim() == "0")
             {
@@ -337,11 +335,11 @@ namespace CCNA
         public static int CheckNeverRemind()
         {
             int inevr = 0;
-            using (var update = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                update.CommandText = "SELECT NeverAsk FROM Reviews WHERE SrNo=@one";
-                update.Parameters.Add(new SqliteParameter("@one", 1));
-                inevr = Convert.ToInt32(update.ExecuteScalar());
+                command.CommandText = "SELECT NeverAsk FROM Reviews WHERE SrNo=@one";
+                command.Parameters.Add(new SqliteParameter("@one", 1));
+                inevr = Convert.ToInt32(command.ExecuteScalar());
             }
             return inevr;
         }
@@ -349,11 +347,11 @@ namespace CCNA
         public static string Checkremindagain()
         {
             string remindagain = "";
-            using (var update = connection.CreateCommand())
+            using (var command = connection.CreateCommand())
             {
-                update.CommandText = "SELECT RemindAgain FROM Reviews WHERE SrNo=@one";
-                update.Parameters.Add(new SqliteParameter("@one", 1));
-                remindagain = update.ExecuteScalar().ToString();
+                command.CommandText = "SELECT RemindAgain FROM Reviews WHERE SrNo=@one";
+                command.Parameters.Add(new SqliteParameter("@one", 1));
+                remindagain = command.ExecuteScalar().ToString();
             }
             return remindagain;
         }

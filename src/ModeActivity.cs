@@ -7,7 +7,6 @@ using System;
 using System.IO;
 
 using Path = System.IO.Path;
-using Math = System.Math;
 using Android.Content.PM;
 
 namespace CCNA
@@ -21,7 +20,7 @@ namespace CCNA
         public int pix;
         public int cid;
         int ques, totques, prodActive;
-        string dbPath = Path.Combine(System.Environment.GetFolderPath((System.Environment.SpecialFolder.Personal)), "ccnaexamsim.sqlite");
+        string dbPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "ccnaexamsim.sqlite");
         int Exam = 1;
         public bool glbExamMode, glbResults;
         public int glbExamNum;
@@ -76,7 +75,7 @@ namespace CCNA
             totalExamQues = GetTotQues();
 
             numQExam = GetNumOfQPExam();
-            numExam =(int) Math.Round(Convert.ToDecimal(totalExamQues / numQExam));
+            numExam = totalExamQues / numQExam;
 
             RadioButton[] rdo = new RadioButton[numExam + 1];
 

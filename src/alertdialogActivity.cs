@@ -64,8 +64,8 @@ namespace CCNA
         private void later_Click(object sender, EventArgs e)
         {
             DateTime current = DateTime.Now;
-            DateTime days = current.AddHours(2);
-            RemindLater(days.ToString());
+            DateTime remindTime = current.AddHours(2);
+            RemindLater(remindTime.ToString());
             Finish();
             Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
         }
