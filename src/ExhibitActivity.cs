@@ -39,25 +39,25 @@ namespace CCNA
 
             SetContentView(Resource.Layout.exhibit);
 
-            MainActivity.openActivity = (Android.App.Activity) this;
+            MainActivity.openActivity = this;
 
             pix =  Resources.GetInteger(Resource.Integer.points); // Points from resources
 
-            int e = Intent.GetIntExtra("qid1",-1);    // Question Id passed
+            int qid = Intent.GetIntExtra("qid1",-1);    // Question Id passed
             rev = Intent.GetIntExtra("rev",-1);     // Activity is called from ExamReviewQues? :0=No, 1=Yes
             nightmode = Intent.GetIntExtra("nightmode", -1);
             fullscreen = Intent.GetIntExtra("fullscreen", -1);
             drag = Intent.GetIntExtra("Drag",-1);   // Drag Feature Status: 1=on
-            string s1=Intent.GetStringExtra("QImage");  // Image Location to be loaded in WebView
+            string imagePath=Intent.GetStringExtra("QImage");  // Image Location to be loaded in WebView
 
-            TextView e1=FindViewById<TextView>(Resource.Id.tvQuesid);
+            TextView txtQid=FindViewById<TextView>(Resource.Id.tvQuesid);
 
-            e1.Text="Question ID: "+e.ToString();
+            txtQid.Text="Question ID: "+qid.ToString();
             
-            e1.SetTextSize(ComplexUnitType.Sp,pix);
+            txtQid.SetTextSize(ComplexUnitType.Sp,pix);
 
             view1=(WebView) FindViewById(Resource.Id.webView1);
-            view1.LoadDataWithBaseURL(null, "<body><img src=" + "\"file:///android_asset/" + s1 + "\"" + "></body>", "text/html", "utf-8", null);
+            view1.LoadDataWithBaseURL(null, "<body><img src=" + "\"file:///android_asset/" + imagePath + "\"" + "></body>", "text/html", "utf-8", null);
 
             view1.Settings.SetSupportZoom(true);                 // Makes Image Zoomable ..
 

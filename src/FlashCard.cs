@@ -50,9 +50,9 @@ namespace CCNA
             nightmode = Intent.GetIntExtra("nightmode", -1);
             fullscreen = Intent.GetIntExtra("fullscreen", -1);
 
-            int e = Intent.GetIntExtra("qid1",-1);
+            int qid = Intent.GetIntExtra("qid1",-1);
 
-            string quesexpln=GetQuesExpln(e);   // Got the Explanation in String..  GetQuesExpln() is a function,
+            string quesexpln=GetQuesExpln(qid);   // Got the Explanation in String..  GetQuesExpln() is a function,
 
             WebView wvExpln = FindViewById<WebView>(Resource.Id.webView1);
 
@@ -85,10 +85,8 @@ namespace CCNA
                 wvExpln.LoadDataWithBaseURL("", htmlData, "text/html", "UTF-8", "");
             }
 
-            Button flashclose = new Button(this);
-
-            flashclose = FindViewById<Button>(Resource.Id.btnCloseFlashCard);
-            flashclose.Click += cmdClose_Click; ;
+            Button flashclose = FindViewById<Button>(Resource.Id.btnCloseFlashCard);
+            flashclose.Click += cmdClose_Click;
         }
 
         //// When pressed Back Button

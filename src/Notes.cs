@@ -50,25 +50,20 @@ namespace CCNA
             pix = Resources.GetInteger(Resource.Integer.txtsize);
             globalqid = passedqid;
 
-            TextView head = new TextView(this);
-            head = (TextView)FindViewById(Resource.Id.txtQid);
+            TextView head = (TextView)FindViewById(Resource.Id.txtQid);
             head.SetTextSize(Android.Util.ComplexUnitType.Sp, pix);
             head.Text = "Question ID: " + passedqid.ToString();
 
-            txtNotes = new TextView(this);
             txtNotes = (TextView)this.FindViewById(Resource.Id.txtNotes);
             txtNotes.SetTextSize(Android.Util.ComplexUnitType.Sp, pix);
 
-            Button savebut = new Button(this);
-            savebut = (Button)this.FindViewById(Resource.Id.butSave);
+            Button savebut = (Button)this.FindViewById(Resource.Id.butSave);
             savebut.Click += cmdSave_Click;
 
-            Button closebut = new Button(this);
-            closebut = (Button)this.FindViewById(Resource.Id.butCancel);
+            Button closebut = (Button)this.FindViewById(Resource.Id.butCancel);
             closebut.Click += cmdClose_Click;
 
-            Button delbut = new Button(this);
-            delbut = (Button)this.FindViewById(Resource.Id.butDel);
+            Button delbut = (Button)this.FindViewById(Resource.Id.butDel);
             delbut.Click += cmdDelete_Click;
 
             if (CheckForNotes(passedqid) != 0)
@@ -108,9 +103,9 @@ namespace CCNA
                 FindViewById<TextView>(Resource.Id.txtQid).SetTextColor(Android.Graphics.Color.Black);
                 FindViewById<TextView>(Resource.Id.txtinfo).SetTextColor(Android.Graphics.Color.Black);
 
-                EditText rb = FindViewById<EditText>(Resource.Id.txtNotes);
-                rb.SetTextColor(Android.Graphics.Color.Black);
-                rb.SetBackgroundColor(Android.Graphics.Color.White);
+                EditText notesBox = FindViewById<EditText>(Resource.Id.txtNotes);
+                notesBox.SetTextColor(Android.Graphics.Color.Black);
+                notesBox.SetBackgroundColor(Android.Graphics.Color.White);
             }
             else
             {
@@ -123,9 +118,9 @@ namespace CCNA
                 FindViewById<TextView>(Resource.Id.txtQid).SetTextColor(Android.Graphics.Color.White);
                 FindViewById<TextView>(Resource.Id.txtinfo).SetTextColor(Android.Graphics.Color.White);
 
-                EditText rb = FindViewById<EditText>(Resource.Id.txtNotes);
-                rb.SetTextColor(Android.Graphics.Color.White);
-                rb.SetBackgroundColor(Android.Graphics.Color.Black);
+                EditText notesBox = FindViewById<EditText>(Resource.Id.txtNotes);
+                notesBox.SetTextColor(Android.Graphics.Color.White);
+                notesBox.SetBackgroundColor(Android.Graphics.Color.Black);
             }
         }
         private void cmdDelete_Click(object sender, EventArgs e)
@@ -161,8 +156,7 @@ namespace CCNA
         }
         private void cmdSave_Click(object sender, EventArgs e)
         {
-            TextView txtNotes = new TextView(this);
-            txtNotes = (TextView)FindViewById(Resource.Id.txtNotes);
+            TextView txtNotes = (TextView)FindViewById(Resource.Id.txtNotes);
             string notesText = txtNotes.Text;
             
 
