@@ -332,7 +332,7 @@ namespace CCNA
 				TextView txtview = FindViewById<TextView>(i);
 				if (txtview.Tag != null) {
 					int SelAns = Int32.Parse (txtview.Tag.ToString ());
-					updateDargNDropAnsSel (qid, i, SelAns);
+					updateDragNDropAnsSel (qid, i, SelAns);
 				}
 			}
 			if (rev != 1) {
@@ -355,7 +355,7 @@ namespace CCNA
 				TextView txtview = FindViewById<TextView>(i);
 				if (txtview.Tag != null) {
 					int SelAns = Int32.Parse (txtview.Tag.ToString ());
-					updateDargNDropAnsSel (qid, i, SelAns);
+					updateDragNDropAnsSel (qid, i, SelAns);
 				}
 			}
 			if (rev != 1) {
@@ -422,7 +422,7 @@ namespace CCNA
 			return SelAnsNo;
 		}
 
-		public static void updateDargNDropAnsSel(int qid,int i,int SelAns)
+		public static void updateDragNDropAnsSel(int qid,int i,int SelAns)
 		{
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "UPDATE DragDropType1 SET AnsSel=@sel WHERE AnsSrno=@i AND Qid=@qid";

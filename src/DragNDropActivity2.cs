@@ -148,7 +148,7 @@ for(int i = 1; i<= NumAOptions; i++ )
  if(txt1.Tag!=null)
  {
  int sel = Int32.Parse(txt1.Tag.ToString());
- updateDargNDropAnsSel(qid,i,sel);
+ updateDragNDropAnsSel(qid,i,sel);
  }
 }
 
@@ -533,7 +533,7 @@ TextView txt1 = FindViewById<TextView>(i+10);
 if(txt1.Tag != null)
 {
 int sel = Int32.Parse(txt1.Tag.ToString());
-updateDargNDropAnsSel(qid,i,sel);
+updateDragNDropAnsSel(qid,i,sel);
 }
 }
 
@@ -645,7 +645,7 @@ sel=Int32.Parse(reader["AnsInd"].ToString());
 return sel;
 }
 
-public static void updateDargNDropAnsSel(int qid, int i, int SelAns)
+public static void updateDragNDropAnsSel(int qid, int i, int SelAns)
 {
 using(SqliteCommand command2 = connection.CreateCommand())
 {

@@ -62,12 +62,12 @@ namespace CCNA
 			txtExam.Text = ExName;
 
 
-            //CID 10 and 11:When user clicks next or previous buttons
-            Button next, prev,end,cmdExihibit,cmdExplain;
+            //When user clicks next or previous buttons
+            Button next, prev,end,cmdExhibit,cmdExplain;
             next = FindViewById<Button>(Resource.Id.cmdNext);
             prev = FindViewById<Button>(Resource.Id.cmdPrev);
             end = FindViewById<Button>(Resource.Id.cmdEnd);
-            cmdExihibit = FindViewById<Button>(Resource.Id.cmdExhibit);
+            cmdExhibit = FindViewById<Button>(Resource.Id.cmdExhibit);
             cmdExplain = FindViewById<Button>(Resource.Id.cmdExplain);
 			ckNotesTemp = FindViewById<Button>(Resource.Id.cmdCkNotes);
 			cmdFullScreen = FindViewById<ImageButton>(Resource.Id.cmdFullScreen);
@@ -76,7 +76,7 @@ namespace CCNA
             next.Click+=cmdNext_Click;
             prev.Click+=cmdPrev_Click;
             end.Click+=cmdEnd_Click;
-            cmdExihibit.Click += cmdExihibit_Click;
+            cmdExhibit.Click += cmdExhibit_Click;
             cmdExplain.Click += cmdExplain_Click;
 			ckNotesTemp.Click += cmdNotes_Click;
 			cmdFullScreen.Click += cmdFullScreen_Click;
@@ -251,12 +251,12 @@ namespace CCNA
 		private void cmdNotes_Click(object sender, EventArgs e){
 			connection.Close();
 			int res = 1;  //1 indicates called from Examreviewques screen
-			var Notes = new Intent(this, typeof(Notes));
-			Notes.PutExtra("qid1", qid);
-			Notes.PutExtra("res", res);
-			Notes.PutExtra("nightmode", NightMode);
-			Notes.PutExtra("fullscreen", fullscreen);
-			StartActivity (Notes);
+			var notesIntent = new Intent(this, typeof(Notes));
+			notesIntent.PutExtra("qid1", qid);
+			notesIntent.PutExtra("res", res);
+			notesIntent.PutExtra("nightmode", NightMode);
+			notesIntent.PutExtra("fullscreen", fullscreen);
+			StartActivity (notesIntent);
 		}
 
 		private void cmdExplain_Click(object sender, EventArgs e)
@@ -271,7 +271,7 @@ namespace CCNA
 			StartActivity (Flash);
 		}
 
-        private void cmdExihibit_Click(Object sender, EventArgs e)
+        private void cmdExhibit_Click(Object sender, EventArgs e)
         {
             if (qType.Trim() == "DT2")
             {
@@ -440,7 +440,7 @@ namespace CCNA
             if (qType.Trim() == "DT2")
             {
                 clearAnswerOptions();
-                int count = GetDargQuesOptionsNum(qid);
+                int count = GetDragQuesOptionsNum(qid);
                 int QuesAttemptCount = 0;
                 
                 for (int k = 1; k <= count; k++)
@@ -479,7 +479,7 @@ namespace CCNA
             {
                 clearAnswerOptions();
                 int QuesAttemptCount = 0;
-                int temp = CheckIfImageDragAttempted(qid);
+                CheckIfImageDragAttempted(qid);
                 int count = GetNumPlaceholder(qid);
 
                 for (int k = 1; k <= count; k++)
@@ -519,7 +519,7 @@ namespace CCNA
 
                 int QuesAttemptCount = 0;
                 
-                int temp = CheckIfDT3Attempted(qid);
+                CheckIfDT3Attempted(qid);
                 
                 int count = GetNumOfAOptions(qid);
 
@@ -564,14 +564,13 @@ namespace CCNA
         /// <param name="qid">Qid.</param>
         public static int GetNumOfAOptions(int qid)
         {
-            string temp = "NA";
             int count = 0;
 
             using (var command = connection.CreateCommand())      //query to get count
             {
                 command.CommandText = "SELECT COUNT(*) FROM DragNDrop1 WHERE Qid=@qid AND Answer !=@i";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));//store column value into localvar in the iteration 
-                command.Parameters.Add(new SqliteParameter("@i", temp));//store column value into localvar in the iteration 
+                command.Parameters.Add(new SqliteParameter("@i", "NA"));//store column value into localvar in the iteration 
                 count = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
             }
             return count;
@@ -584,12 +583,12 @@ namespace CCNA
         public static int CheckIfDT3Attempted(int qid)
         {
             int count = 0;
-            int i = 0;
+            int unanswered = 0;
             using (var command = connection.CreateCommand())      //query to get count
             {
                 command.CommandText = "SELECT COUNT(*) FROM DragNDrop1 WHERE QId=@tempqid AND AnsSel=@reset";
                 command.Parameters.Add(new SqliteParameter("@tempqid", qid));//store column value into localvar in the iteration 
-                command.Parameters.Add(new SqliteParameter("@reset", i));//store column value into localvar in the iteration 
+                command.Parameters.Add(new SqliteParameter("@reset", unanswered));//store column value into localvar in the iteration 
                 count = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
             }
             return count;
@@ -640,16 +639,16 @@ namespace CCNA
         /// <param name="qid">Qid.</param>
         public static int GetNumPlaceholder(int qid)
         {
-            int temp = 0;
+            int count = 0;
             string ctlType ="Label";
             using (var command = connection.CreateCommand())      //query to get count
             {
                 command.CommandText = "SELECT COUNT(*) FROM Coordinates WHERE Qid=@qid AND CtlType=@ctype";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));//store column value into localvar in the iteration 
                 command.Parameters.Add(new SqliteParameter("@ctype", ctlType));//store column value into localvar in the iteration 
-                temp = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
+                count = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
             }
-            return temp;
+            return count;
         }
         /// <summary>
         /// Checks if image drag is attempted
@@ -659,13 +658,13 @@ namespace CCNA
         public static int CheckIfImageDragAttempted(int qid)
         {
             int count = 0;
-            int i = 0;
+            int unanswered = 0;
 			int j = 1;
             using (var command = connection.CreateCommand())      //query to get count
             {
                 command.CommandText = "SELECT COUNT(*) FROM DragDropType1 WHERE QId=@tempqid AND AnsSel=@reset";
                 command.Parameters.Add(new SqliteParameter("@tempqid", qid));//store column value into localvar in the iteration 
-                command.Parameters.Add(new SqliteParameter("@reset", i));//store column value into localvar in the iteration 
+                command.Parameters.Add(new SqliteParameter("@reset", unanswered));//store column value into localvar in the iteration 
 				command.Parameters.Add(new SqliteParameter("@tempset", j));//store column value into localvar in the iteration 
                 count = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
             }
@@ -744,7 +743,7 @@ namespace CCNA
                 llAnsOptions.RemoveAllViews();
                 RadioButton[] rdoQOptions = new RadioButton[num];
                 RadioGroup rgAGroup = new RadioGroup(this);
-                String temp = GetCorAnsS(qid);
+                String corAns = GetCorAnsS(qid);
                 for (int i = 0; i < num; i++)
                 {
                     rdoQOptions[i] = new RadioButton(this);
@@ -752,7 +751,7 @@ namespace CCNA
                     rdoQOptions[i].Id = i;
                     rdoQOptions[i].SetTextSize(ComplexUnitType.Sp, pix);
                     rdoQOptions[i].Enabled = false;
-                    if(i==int.Parse(temp)-1){
+                    if(i==int.Parse(corAns)-1){
 						rdoQOptions[i].SetBackgroundColor(Android.Graphics.Color.LightGreen);
                         rdoQOptions[i].Checked = true;
                     }
@@ -769,7 +768,7 @@ namespace CCNA
             }
             else //if the answer for that question was already attempted previously
             {
-                int ansSel = int.Parse(GetCorAnsS(qid));
+                int corAns = int.Parse(GetCorAnsS(qid));
                 rdoSelected = GetSelAnsFromDBS(qid);         //gets the index of the selected radiobutton
                 
 				LinearLayout llquesOptions = FindViewById<LinearLayout>(Resource.Id.llquesOptions);
@@ -793,14 +792,14 @@ namespace CCNA
                 
                 rdoQOptions[rdoSelected - 1].Checked = true;    //set check mark for option which was selected
       
-                if (ansSel == rdoSelected)                      //check if the correct option was selected
+                if (corAns == rdoSelected)                      //check if the correct option was selected
                 {
                     rdoQOptions[rdoSelected - 1].SetBackgroundColor(Android.Graphics.Color.LightGreen);
                 }
                 else
                 {
 					rdoQOptions[rdoSelected - 1].SetBackgroundColor(Android.Graphics.Color.Red);
-					rdoQOptions[ansSel - 1].SetBackgroundColor(Android.Graphics.Color.LightGreen);
+					rdoQOptions[corAns - 1].SetBackgroundColor(Android.Graphics.Color.LightGreen);
                     qans = 1;
                 }
 
@@ -824,8 +823,7 @@ namespace CCNA
                 llquesOptions.RemoveAllViews();
                 CheckBox[] cbQOptions = new CheckBox[num];
                 ckSelected = new int[num];
-                List<String> ansRec = new List<String>();
-                ansRec = GetCorAnsM(qid);
+                List<String> ansRec = GetCorAnsM(qid);
 
                 for (int i = 0; i < num; i++)
                 {
@@ -856,8 +854,7 @@ namespace CCNA
             {                                                                  //if the answer for that question was already attempted previously
               
                //Getting response selected answers from DB and storing into a list for identification
-                List<String> ansRecSel = new List<String>();
-                ansRecSel = GetSelAnsFromDBM(qid);
+                List<String> ansRecSel = GetSelAnsFromDBM(qid);
 
               
 				LinearLayout llAOptions = FindViewById<LinearLayout>(Resource.Id.llquesOptions);
@@ -890,8 +887,7 @@ namespace CCNA
                 }
 
                 //Getting correct answers from DB and storing into a list for identification
-                List<String> ansRec = new List<String>();
-                ansRec = GetCorAnsM(qid);
+                List<String> ansRec = GetCorAnsM(qid);
 
                 int[] corSelArray = new int[OptionsNum];
                 for (int i = 0; i < OptionsNum; i++)                //init array to have all values 0
@@ -918,7 +914,6 @@ namespace CCNA
                     new CheckBox(this);
                     CheckBox currentCheckBox = FindViewById<CheckBox>((c - 1));
                     currentCheckBox.SetBackgroundColor(Android.Graphics.Color.LightGreen);
-;
                 }
  
 
@@ -965,7 +960,7 @@ namespace CCNA
         /// <returns>The exam name.</returns>
         public static string GetExamName()
         {
-            string i = "";
+            string examName = "";
             using (var command = connection.CreateCommand())    //code for connecting to required columns of the DB table
             {
                 command.CommandText = "SELECT ExamName FROM Adminconfig WHERE SrNo=@qid";
@@ -974,10 +969,10 @@ namespace CCNA
 				using (SqliteDataReader data = command.ExecuteReader())
 				{
 					data.Read();
-					i = data["ExamName"].ToString();
+					examName = data["ExamName"].ToString();
 				}
             }
-            return i;
+            return examName;
         }
         /// <summary>
         /// Gets number of records in questid table
@@ -1082,15 +1077,14 @@ namespace CCNA
         /// </summary>
         /// <returns>The drag ques options number.</returns>
         /// <param name="qid">Qid.</param>
-        public static int GetDargQuesOptionsNum(int qid)
+        public static int GetDragQuesOptionsNum(int qid)
         {
-            int i = 1;
             int count = 0;
             using (var command = connection.CreateCommand())      //query to get count
             {
                 command.CommandText = "SELECT COUNT(*) FROM DragNDrop WHERE Qid=@qid AND Quesctlvisible=@i";
                 command.Parameters.Add(new SqliteParameter("@qid", qid));//store column value into localvar in the iteration 
-                command.Parameters.Add(new SqliteParameter("@i", i));//store column value into localvar in the iteration 
+                command.Parameters.Add(new SqliteParameter("@i", 1));//store column value into localvar in the iteration 
                 count = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
             }
             return count;
@@ -1136,14 +1130,14 @@ namespace CCNA
         /// <param name="tempqid">Tempqid.</param>
         public static int CheckIfQuestionCorrect(int tempqid)
         {
-            int count = 0;
+            int incorrect = 0;
             using (var command = connection.CreateCommand())      //query to get count
             {
                 command.CommandText = "SELECT Incorrect FROM QuestIds WHERE QId=@tempqid";
                 command.Parameters.Add(new SqliteParameter("@tempqid", tempqid));//store column value into localvar in the iteration 
-                count = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
+                incorrect = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
             }
-            return count;
+            return incorrect;
         }
         /// <summary>
         /// Gets the question for given qid
@@ -1258,7 +1252,7 @@ namespace CCNA
         /// <param name="qid">Qid.</param>
         public static List<String> GetCorAnsM(int qid)
         {
-            List<String> abcd = new List<String>();
+            List<String> corAns = new List<String>();
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
@@ -1267,11 +1261,11 @@ namespace CCNA
                 {
                     while (data.Read())
                     {
-                        abcd.Add(data["Index"].ToString());
+                        corAns.Add(data["Index"].ToString());
                     }
                 }
             }
-            return abcd;
+            return corAns;
 
 
         }
@@ -1282,7 +1276,7 @@ namespace CCNA
         /// <param name="qid">Qid.</param>
         public static List<String> GetSelAnsFromDBM(int qid)
         {
-            List<String> abc = new List<String>();
+            List<String> selAns = new List<String>();
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
@@ -1291,13 +1285,13 @@ namespace CCNA
                 {
                     while (data.Read())
                     {
-                        abc.Add(data["Answer"].ToString());
+                        selAns.Add(data["Answer"].ToString());
 
                     }
                 }
             }
 
-            return abc;
+            return selAns;
 
 
         }

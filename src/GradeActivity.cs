@@ -546,7 +546,7 @@ namespace CCNA {
             }
 
             if (qType.Trim() == "DT2") {
-                int totdragques = GetDargQuesOptionsNum(qid);
+                int totdragques = GetDragQuesOptionsNum(qid);
                 int calctotcorclickans = 0;
                 for (int ind = 1; ind <= totdragques; ind++) {
                     int[] anss = GetDragAnsSel1(qid, ind);
@@ -805,7 +805,7 @@ namespace CCNA {
             return retval;
         }
 
-        public static int GetDargQuesOptionsNum(int qid) {
+        public static int GetDragQuesOptionsNum(int qid) {
             int retval = 0;
             int cansset = 1;
             using (var cmd = connection.CreateCommand()) {
@@ -1083,7 +1083,7 @@ namespace CCNA {
                 }
 
                 if (tempqtype.Trim() == "DT2") {
-                    int totdragques = GetDargQuesOptionsNum(tempqid);
+                    int totdragques = GetDragQuesOptionsNum(tempqid);
                     for (int ind = 1; ind <= totdragques; ind++) {
                         int[] anss = GetDragAnsSel1(tempqid, ind);
                         tempDTString = tempDTString + ("dt1anssno : " + ind.ToString() + "#dtanssel : " + anss[0].ToString() + "#dtandrand : " + anss[1].ToString() + "\n");

@@ -204,12 +204,12 @@ namespace CCNA
             connection.Close();
             sqlmain = false;
             blnNotes = 1;
-            var Notes = new Intent(this, typeof(Notes));
-            Notes.PutExtra("qid1", qid);
-            Notes.PutExtra("res", 0);
-            Notes.PutExtra("nightmode", NightMode);
-            Notes.PutExtra("fullscreen", fullscreen);
-            StartActivity(Notes);
+            var notesIntent = new Intent(this, typeof(Notes));
+            notesIntent.PutExtra("qid1", qid);
+            notesIntent.PutExtra("res", 0);
+            notesIntent.PutExtra("nightmode", NightMode);
+            notesIntent.PutExtra("fullscreen", fullscreen);
+            StartActivity(notesIntent);
         }
 
         private void cmdReview_Click(object sender, EventArgs e)
@@ -506,7 +506,7 @@ namespace CCNA
 
         public static string GetExamName()
         {
-            string i = "";
+            string examName = "";
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT ExamName FROM AdminConfig WHERE SrNo=@qid";
@@ -514,10 +514,10 @@ namespace CCNA
                 using (SqliteDataReader data = command.ExecuteReader())
                 {
                     data.Read();
-                    i = data["ExamName"].ToString();
+                    examName = data["ExamName"].ToString();
                 }
             }
-            return i;
+            return examName;
         }
 
         public static int GetQuestIdRecCount()
@@ -638,7 +638,7 @@ namespace CCNA
 
         public static List<String> GetCorAnsM(int qid)
         {
-            List<String> abcd = new List<String>();
+            List<String> corAns = new List<String>();
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT [Index] FROM Answers WHERE CorrectAns='1' AND QId=@qid";
@@ -647,16 +647,16 @@ namespace CCNA
                 {
                     while (data.Read())
                     {
-                        abcd.Add(data["Index"].ToString());
+                        corAns.Add(data["Index"].ToString());
                     }
                 }
             }
-            return abcd;
+            return corAns;
         }
 
         public static List<String> GetSelAnsFromDBM(int qid)
         {
-            List<String> abc = new List<String>();
+            List<String> selAns = new List<String>();
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT Answer FROM AnsSelected WHERE QId=@qid";
@@ -665,11 +665,11 @@ namespace CCNA
                 {
                     while (data.Read())
                     {
-                        abc.Add(data["Answer"].ToString());
+                        selAns.Add(data["Answer"].ToString());
                     }
                 }
             }
-            return abc;
+            return selAns;
         }
 
         public static void InsertSelAns(int qid, int ans)
