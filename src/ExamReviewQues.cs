@@ -1100,8 +1100,6 @@ namespace CCNA
         public static int[] GetDragAnsSel1(int qid, int i)
         {
             int[] DragSel1 = new int[2];
-            
-            int DragAnsIndex = 0;
 
             using (var command = connection.CreateCommand())              //query to get sel table parameters
             {
@@ -1112,10 +1110,8 @@ namespace CCNA
                 {
                     data.Read();
 
-                    DragAnsIndex = int.Parse(data["AnsSel"].ToString());//to get the ansindex which was dragged
-                    DragSel1[0] = DragAnsIndex;
-                    DragAnsIndex = int.Parse(data["AnsRand"].ToString());
-                    DragSel1[1] = DragAnsIndex;
+                    DragSel1[0] = int.Parse(data["AnsSel"].ToString());//to get the ansindex which was dragged
+                    DragSel1[1] = int.Parse(data["AnsRand"].ToString());
                 }
 			}
 

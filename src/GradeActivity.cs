@@ -66,11 +66,6 @@ namespace CCNA {
                 cmdSave.Enabled = true;
                 cmdSave.Text = "Delete Result";
                 int getpos = Intent.GetIntExtra("pos", -1);
-                string tempname = Intent.GetStringExtra("tempname");
-                string tempexdt = Intent.GetStringExtra("tempexdt");
-                string tempextime = Intent.GetStringExtra("tempextime");
-                string tempexper = Intent.GetStringExtra("tempexper");
-                string tempexres = Intent.GetStringExtra("tempexres");
 
 
                 populateGradeScreen(getpos);
@@ -89,10 +84,10 @@ namespace CCNA {
                 int qindex = 1;
 
 
-                string fourlevelup = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), readfile);
+                string resFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), readfile);
 
-                tempFname = fourlevelup;
-                StreamReader sr = new StreamReader(fourlevelup);
+                tempFname = resFilePath;
+                StreamReader sr = new StreamReader(resFilePath);
 
 
                 int qidtemp = 0;
@@ -144,9 +139,9 @@ namespace CCNA {
 
                 int totalupdateques = GetQuestIdRecCount();
                 for (int i = 1; i <= totalupdateques; i++) {
-                    int index = GetQidIndex(i);
-                    string updatequetype = GetQuestonType(index);
-                    updateincorrect(updatequetype, index);
+                    int qid = GetQidIndex(i);
+                    string updatequetype = GetQuestonType(qid);
+                    updateincorrect(updatequetype, qid);
 
                 }
 
@@ -154,14 +149,14 @@ namespace CCNA {
                 totalcats = GetTotalCats();
 
                 string[] CatName1 = new string[totalcats];
-                double[] CatSocre = new double[totalcats];
+                double[] CatScore = new double[totalcats];
                 double[] totalques = new double[totalcats];
                 double[] totalcorrectques = new double[totalcats];
                 for (int i = 0; i < totalcats; i++) {
                     CatName1[i] = "";
                     totalcorrectques[i] = 0;
                     totalques[i] = 0;
-                    CatSocre[i] = 0;
+                    CatScore[i] = 0;
 
                 }
 
@@ -171,13 +166,13 @@ namespace CCNA {
                         totalques[i] = GetCatTotalQues(i);
                         totalcorrectques[i] = GetCatCorQues(i);
                         if (totalques[i] == 0)
-                            CatSocre[i] = 0;
+                            CatScore[i] = 0;
                         else
-                            CatSocre[i] = Math.Round((totalcorrectques[i] * 100) / totalques[i]);
+                            CatScore[i] = Math.Round((totalcorrectques[i] * 100) / totalques[i]);
                     }
                 }
 
-                List<GradeList.clsGrade> gradelist = CreateSampleData(CatName1, CatSocre);
+                List<GradeList.clsGrade> gradelist = CreateGradeList(CatName1, CatScore);
                 listView.Adapter = new GradeAdapter(this, gradelist);
 
             }
@@ -213,7 +208,7 @@ namespace CCNA {
                 showtime.Text = timestr2;
 
                 string[] CatName1;
-                double[] CatSocre , totalques , totalcorrectques;
+                double[] CatScore , totalques , totalcorrectques;
 
                 if (exmtype == 0 || exmtype == 500) {
 
@@ -236,8 +231,8 @@ namespace CCNA {
                     glbScoreObt = Math.Ceiling(temptottemp * 10);
                     showtotalscore.Text = glbScoreObt.ToString();
 
-                    decimal dd = ((decimal)totcorans * 100 / totques);
-                    glbperObt = Math.Round(dd, 0);
+                    decimal percent = ((decimal)totcorans * 100 / totques);
+                    glbperObt = Math.Round(percent, 0);
 
                     TextView showresult = FindViewById<TextView>(Resource.Id.textViewRes);
                     showresult.SetTextSize(Android.Util.ComplexUnitType.Sp,pix);
@@ -271,8 +266,8 @@ namespace CCNA {
                     glbScoreObt = Math.Round(temptottemp, 0);
                     showtotalscore.Text = glbScoreObt.ToString();
 
-                    decimal dd = ((decimal)totcorans * 100 / totques);
-                    glbperObt = Math.Round(dd, 0);
+                    decimal percent = ((decimal)totcorans * 100 / totques);
+                    glbperObt = Math.Round(percent, 0);
 
                     TextView showresult = FindViewById<TextView>(Resource.Id.textViewRes);
                     showresult.SetTextSize(Android.Util.ComplexUnitType.Sp,pix);
@@ -291,13 +286,13 @@ namespace CCNA {
                 totalcats = GetTotalCats();
                                 
                 CatName1 = new string[totalcats];
-                CatSocre = new double[totalcats];
+                CatScore = new double[totalcats];
                 totalques= new double[totalcats];
                 totalcorrectques= new double[totalcats];
                 for (int i = 0; i < totalcats; i++) {                    
                     totalcorrectques[i] = 0;
                     totalques[i] = 0;        
-                    CatSocre[i] = 0;
+                    CatScore[i] = 0;
                 }
 
                 for (int i = 0; i < totalcats; i++) {
@@ -306,13 +301,13 @@ namespace CCNA {
                         totalques[i] = GetCatTotalQues(i);
                         totalcorrectques[i] = GetCatCorQues(i);
                         if (totalques[i] == 0)
-                            CatSocre[i] = 0;
+                            CatScore[i] = 0;
                         else
-                            CatSocre[i] = Math.Round((totalcorrectques[i] * 100) / totalques[i]);
+                            CatScore[i] = Math.Round((totalcorrectques[i] * 100) / totalques[i]);
                     }
                 }
 
-                List<GradeList.clsGrade> gradelist = CreateSampleData(CatName1, CatSocre);
+                List<GradeList.clsGrade> gradelist = CreateGradeList(CatName1, CatScore);
                 listView.Adapter = new GradeAdapter(this, gradelist);
             }
 
@@ -330,9 +325,9 @@ namespace CCNA {
         public override void OnBackPressed()  {
 
                 connection.Close();
-                Intent version = new Intent(this, typeof(LoginActivity));
-                version.PutExtra("can", candname);
-                StartActivity(version);
+                Intent loginIntent = new Intent(this, typeof(LoginActivity));
+                loginIntent.PutExtra("can", candname);
+                StartActivity(loginIntent);
                 Finish();
 
         }
@@ -341,9 +336,9 @@ namespace CCNA {
 
 
                 connection.Close();
-                Intent version = new Intent(this, typeof(LoginActivity));
-                version.PutExtra("can", candname);
-                StartActivity(version);
+                Intent loginIntent = new Intent(this, typeof(LoginActivity));
+                loginIntent.PutExtra("can", candname);
+                StartActivity(loginIntent);
                 Finish();
             
 
@@ -367,7 +362,7 @@ namespace CCNA {
                 string temptime = DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString();
                 tempfilename = (candname + "_" + tempdate + "_" + temptime + ".txt").Trim();
                 String tempdate2 = DateTime.Today.Month.ToString() + "/" + DateTime.Today.Day.ToString() + "/" + DateTime.Today.Year.ToString();
-                String temptime2 = DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString(); ;
+                String temptime2 = DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString();
 
                 checkresonce = CheckResPresent(tempfilename);
 
@@ -408,9 +403,9 @@ namespace CCNA {
                 cmdSave.Enabled = false;
 
                 connection.Close();
-                Intent version = new Intent(this, typeof(LoginActivity));
-                version.PutExtra("can", candname);
-                StartActivity(version);
+                Intent loginIntent = new Intent(this, typeof(LoginActivity));
+                loginIntent.PutExtra("can", candname);
+                StartActivity(loginIntent);
                 Finish();
 
 
@@ -420,12 +415,8 @@ namespace CCNA {
 
        
         private void populateGradeScreen(int pos) {
-            List<int> scorelist = new List<int>(4);
-            List<String> detailslist = new List<String>(6);
-
-
-            scorelist = GetScores(pos);
-            detailslist = GetDetails(pos);
+            List<int> scorelist = GetScores(pos);
+            List<String> detailslist = GetDetails(pos);
 
             glbScoreObt = scorelist[0];
             glbPassScore = scorelist[1];
@@ -462,7 +453,7 @@ namespace CCNA {
         }
                
 
-        private List<GradeList.clsGrade> CreateSampleData(string[] catname, double[] catscores) {
+        private List<GradeList.clsGrade> CreateGradeList(string[] catname, double[] catscores) {
             List<GradeList.clsGrade> list = new List<GradeList.clsGrade>();
             int srno = 1;
 
@@ -470,16 +461,13 @@ namespace CCNA {
             for (int i = 0; i < totalcats; i++) {
 
                 if (GetCatTotalQues(i) != 0) {
-                    string tempname = "";
-                    double tempscores = 0;
-
-                    tempname = catname[i];
-                    tempscores = catscores[i];
+                    string tempname = catname[i];
+                    double tempscores = catscores[i];
 
                     GradeList.clsGrade data = new GradeList.clsGrade() {
-                        SerialNum = String.Format(srno.ToString(), i),
+                        SerialNum = srno.ToString(),
                         CategoryName = String.Format(tempname, i),
-                        CategoryScore = String.Format(tempscores.ToString(), i),
+                        CategoryScore = tempscores.ToString(),
                     };
 
 
@@ -509,11 +497,9 @@ namespace CCNA {
             if (qType.Trim() == "M") {
                 //=== first see even if any answer is selected for current question id ===
                 if (CheckIfAnsRecPresent(qid) != 0) {
-                    List<string> corans = new List<string>();
-                    corans = GetCorAnsM(qid);
+                    List<string> corans = GetCorAnsM(qid);
 
-                    List<string> selans = new List<string>();
-                    selans = GetSelAnsFromDBM(qid);
+                    List<string> selans = GetSelAnsFromDBM(qid);
 
                     int numofoptions = GetOptionNum(qid);
                     int[] coranss = new int[numofoptions];
@@ -807,18 +793,16 @@ namespace CCNA {
 
         public static int GetDragQuesOptionsNum(int qid) {
             int retval = 0;
-            int cansset = 1;
             using (var cmd = connection.CreateCommand()) {
 
                 cmd.CommandText = "SELECT COUNT(*) FROM DragNDrop WHERE Qid=@qid AND Quesctlvisible=@i";
                 cmd.Parameters.Add(new SqliteParameter("@qid", qid));
-                cmd.Parameters.Add(new SqliteParameter("@i", cansset));
+                cmd.Parameters.Add(new SqliteParameter("@i", 1));
                 retval = Convert.ToInt32(cmd.ExecuteScalar());
             }
             return retval;
         }
         public static int[] GetDragAnsSel1(int qid,int i) {
-            int tempcat=0;
             int[] retval=new int[2];
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT AnsSel,AnsRand FROM DragNDrop WHERE QId=@qid AND AnsSrno=@i";
@@ -827,10 +811,8 @@ namespace CCNA {
 
                 using (SqliteDataReader dr = cmd.ExecuteReader()) {
                     dr.Read();
-                    tempcat = int.Parse(dr["AnsSel"].ToString());
-                    retval[0] = tempcat;
-                    tempcat = int.Parse(dr["AnsRand"].ToString());
-                    retval[1] = tempcat;
+                    retval[0] = int.Parse(dr["AnsSel"].ToString());
+                    retval[1] = int.Parse(dr["AnsRand"].ToString());
                 }
             }
             return retval;
@@ -1094,9 +1076,9 @@ namespace CCNA {
 
             }
 
-            string fourlevelup = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), fname);
+            string resFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), fname);
 
-            using (StreamWriter writer = new StreamWriter(fourlevelup, true)) {
+            using (StreamWriter writer = new StreamWriter(resFilePath, true)) {
                 writer.WriteLine(tempstring);
                 retresult = 1;
             }
@@ -1175,14 +1157,14 @@ namespace CCNA {
         }
 
         public static int CheckIfQuestionCorrect(int tempqid) {
-            int retvalcorans = 0;
+            int incorrect = 0;
             using (var cmd = connection.CreateCommand()) {
                 cmd.CommandText = "SELECT Incorrect FROM QuestIds WHERE QId=@tempqid";
                 cmd.Parameters.Add(new SqliteParameter("@tempqid", tempqid));
 
-                retvalcorans = Convert.ToInt32(cmd.ExecuteScalar());
+                incorrect = Convert.ToInt32(cmd.ExecuteScalar());
             }
-            return retvalcorans;
+            return incorrect;
         }
 
         
