@@ -125,11 +125,10 @@ namespace CCNA
                 txtQid1.SetTextColor(Color.White);
             }
 
-            Qoptions = GetDargQuesOptionsNum (qid);
-			Aoptions = GetDargAnsOptionsNum (qid);
-			int total=0;
+            Qoptions = GetDragQuesOptionsNum (qid);
+			Aoptions = GetDragAnsOptionsNum (qid);
 			if (Qoptions == Aoptions) {
-				total = Qoptions;
+				int total = Qoptions;
 
 				if (rev == 1) {
                     GenerateQuestions1(total, qid);
@@ -164,11 +163,10 @@ namespace CCNA
 		public void GenerateQuestionsUnEven(int qtotal,int atotal, int tempqid){
 			
 
-			List<string> qvalues = new List<string> (qtotal);
-			qvalues = GetQValues (tempqid);
-			int[] atemp = new int[qtotal];
+			List<string> qvalues = GetQValues (tempqid);
+			int[] qsrnos = new int[qtotal];
 			for (int j = 0; j < qtotal; j++) {
-				atemp [j] = GetSrNoValue (tempqid, qvalues [j].Trim ());
+				qsrnos [j] = GetSrNoValue (tempqid, qvalues [j].Trim ());
 			}
 			TableLayout Lmain1 = FindViewById<TableLayout>(Resource.Id.TblMain1);
 			for (int i = 1; i <= atotal; i++) {
@@ -188,7 +186,7 @@ namespace CCNA
 					txtQ.SetPadding(5,5,5,5);
                     txtQ.SetWidth (bwidth);
                     txtQ.SetHeight (bheight);
-					txtQ.Tag = atemp [i-1];
+					txtQ.Tag = qsrnos [i-1];
 					txtQ.Id = i;
 					txtQ.SetTextSize (ComplexUnitType.Sp, pix );
 
@@ -281,8 +279,7 @@ namespace CCNA
         {
 
 
-            List<string> qvalues = new List<string>(qtotal);
-            qvalues = GetQValues(tempqid);
+            List<string> qvalues = GetQValues(tempqid);
             TableLayout Lmain1 = FindViewById<TableLayout>(Resource.Id.TblMain1);
             for (int i = 1; i <= atotal; i++)
             {
@@ -334,8 +331,7 @@ namespace CCNA
 
                         if (ques1.Trim() == sel2.Trim())
                         {
-                            string sel = sel2;
-                            txtA.Text = sel;
+                            txtA.Text = sel2;
                             txtA.SetPadding(5, 5, 5, 5);
 
                             txtA.Id = i + 10;
@@ -348,8 +344,7 @@ namespace CCNA
                         }
                         else
                         {
-                            string sel = sel2;
-                            txtA.Text = sel;
+                            txtA.Text = sel2;
                             txtA.SetPadding(5, 5, 5, 5);
 
                             txtA.Id = i + 10;
@@ -399,8 +394,7 @@ namespace CCNA
 
                         if (ques1.Trim() == sel2.Trim())
                         {
-                            string sel = sel2;
-                            txtA.Text = sel;
+                            txtA.Text = sel2;
                             txtA.SetPadding(5, 5, 5, 5);
 
                             txtA.Id = i + 10;
@@ -413,8 +407,7 @@ namespace CCNA
                         }
                         else
                         {
-                            string sel = sel2;
-                            txtA.Text = sel;
+                            txtA.Text = sel2;
                             txtA.SetPadding(5, 5, 5, 5);
 
                             txtA.Id = i + 10;
@@ -512,11 +505,11 @@ namespace CCNA
 
 			if (Qoptions == Aoptions) {
 				for (int i = 1; i <=Qoptions ; i++) {
-					string sr = GetCorrectDragAns (qid, i);
+					string ansText = GetCorrectDragAns (qid, i);
 					int val = GetCorrectDragAns1 (qid, i);
 					TextView v = FindViewById<TextView> (i + 10);
 
-					v.Text = sr;
+					v.Text = ansText;
 					v.SetTextSize (ComplexUnitType.Sp, pix);
 					v.SetBackgroundColor (Color.LightBlue);
 					v.Tag = val;
@@ -524,10 +517,10 @@ namespace CCNA
 				}
 			}else if (Qoptions < Aoptions) {
 				for (int i = 1; i <=Aoptions ; i++) {
-					string sr = GetCorrectDragAns (qid, i);
-					int val = GetSrNoValue (qid, sr.Trim());
+					string ansText = GetCorrectDragAns (qid, i);
+					int val = GetSrNoValue (qid, ansText.Trim());
 					TextView v = FindViewById<TextView> (i + 10);
-					v.Text = sr;
+					v.Text = ansText;
 					v.SetTextSize (ComplexUnitType.Sp, pix);
 					v.SetBackgroundColor (Color.LightBlue);
 					v.Tag = val;
@@ -537,9 +530,9 @@ namespace CCNA
 		}
 		private void cmdReset_Click(object sender, EventArgs e){
 			for (int i = 1; i <= Aoptions ; i++) {
-				string sr = GetDragAns(qid, i);
+				string ansText = GetDragAns(qid, i);
 				TextView v = FindViewById<TextView> (i + 10);
-				v.Text = sr;
+				v.Text = ansText;
 				v.SetTextSize (ComplexUnitType.Sp, pix);
 				v.SetBackgroundColor (Color.LightGray);
 				v.Tag = null;
@@ -559,7 +552,7 @@ namespace CCNA
 				int rndno = new Random ().Next (1, total+1);
 
 				if (CheckDragDropQues (rndno, qid) == 0) {
-					updateDargNDrop (rndno, qid, i);
+					updateDragNDrop (rndno, qid, i);
 					i++;
 				}
 			}
@@ -784,29 +777,26 @@ namespace CCNA
 			 if (e.Action == DragAction.Drop)
             {
               
-                var view = (View)e.LocalState;  
+                var dragged = (TextView)e.LocalState;
 
                 var txt = (TextView)v;
-                var viw = (TextView)view;
 
-                string val = viw.Text.ToString ();
-                txt.Text = val;
+                txt.Text = dragged.Text;
                 txt.SetBackgroundColor (Color.LightBlue);
 
-                var tgval = txt.Tag;
-                txt.Tag = viw.Tag; 
+                txt.Tag = dragged.Tag; 
             }
             else if(e.Action == DragAction.Location)
             {
                 
                 var y = Math.Round(e.GetY()) - 10 ; //getY(); is movement detection error correction.
 
-                var new_y = 50;
+                var scrollArea = 50;
 
-                if(y < new_y){
+                if(y < scrollArea){
                     scrollv.ScrollBy (0, -30);
                 }
-                if (y+new_y > scrollv.Height)
+                if (y+scrollArea > scrollv.Height)
                 {
                     scrollv.ScrollBy (0, 30);
                 }
@@ -860,7 +850,7 @@ namespace CCNA
 				TextView t1 = FindViewById<TextView>(j + 10);
 				if (t1.Tag != null) {
 					int val = int.Parse (t1.Tag.ToString ());
-					updateDargNDropAnsSel (qid, j, val);
+					updateDragNDropAnsSel (qid, j, val);
 				}
 			}
 
@@ -887,7 +877,7 @@ namespace CCNA
 	            	TextView t1 = FindViewById<TextView>(j+10);
 					if(t1.Tag!= null){
 	            		int val = int.Parse(t1.Tag.ToString ());
-	            		updateDargNDropAnsSel(qid,j,val);
+	            		updateDragNDropAnsSel(qid,j,val);
 	                }          	
 	    	}
 			
@@ -905,30 +895,30 @@ namespace CCNA
 			Finish ();
 		}
 
-		public static int GetDargQuesOptionsNum(int qid)
+		public static int GetDragQuesOptionsNum(int qid)
 		{
 
-			string isnull = "NA";
+			string na = "NA";
 			int total = 0;
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT COUNT(DISTINCT Question) FROM DragNDrop WHERE Qid=@qid AND Question !=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
-				cmd.Parameters.Add (new SqliteParameter ("@i", isnull));
+				cmd.Parameters.Add (new SqliteParameter ("@i", na));
 				total = Convert.ToInt32 (cmd.ExecuteScalar ());
 			}
 
 			return total;
 		}
 
-		public static int GetDargAnsOptionsNum(int qid)
+		public static int GetDragAnsOptionsNum(int qid)
 		{
 
-			string isnull = "NA";
+			string na = "NA";
 			int total = 0;
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT COUNT(DISTINCT Answer) FROM DragNDrop WHERE Qid=@qid AND Answer !=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
-				cmd.Parameters.Add (new SqliteParameter ("@i", isnull));
+				cmd.Parameters.Add (new SqliteParameter ("@i", na));
 				total = Convert.ToInt32 (cmd.ExecuteScalar ());
 			}
 
@@ -975,13 +965,13 @@ namespace CCNA
 			return ans;
 		}
 
-		public static int GetSrNoValue(int qid, string sr)
+		public static int GetSrNoValue(int qid, string question)
 		{
 			int total = 0;
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT Min(AnsSrNo) FROM DragNDrop WHERE Question=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
-				cmd.Parameters.Add (new SqliteParameter ("@i", sr));
+				cmd.Parameters.Add (new SqliteParameter ("@i", question));
 				total = Convert.ToInt32 (cmd.ExecuteScalar ());
 			}
 
@@ -1069,7 +1059,7 @@ namespace CCNA
 			return total;
 		}
 
-		public static void updateDargNDrop(int randnum, int qid, int i){
+		public static void updateDragNDrop(int randnum, int qid, int i){
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "UPDATE DragNDrop SET AnsRand=@randnum WHERE AnsSrno=@i AND Qid=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@randnum", randnum));
@@ -1127,17 +1117,14 @@ namespace CCNA
 
 		public static int[] GetDragAnsSel1(int qid, int i){
 			int[] sel = new int[2];
-			int temp = 0;
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT AnsSel,AnsRand FROM DragNDrop WHERE QId=@qid AND AnsSrno=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i", i));
 				using (SqliteDataReader reader = cmd.ExecuteReader ()) {
 					reader.Read ();
-					temp = int.Parse(reader ["AnsSel"].ToString ());
-					sel [0] = temp;
-					temp = int.Parse(reader ["AnsRand"].ToString ());
-					sel [1] = temp;
+					sel [0] = int.Parse(reader ["AnsSel"].ToString ());
+					sel [1] = int.Parse(reader ["AnsRand"].ToString ());
 				}
 			}
 			return sel;
@@ -1192,7 +1179,7 @@ namespace CCNA
 			}
 		}
 
-		public static void updateDargNDropAnsSel(int qid, int i, int SelAns){
+		public static void updateDragNDropAnsSel(int qid, int i, int SelAns){
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "UPDATE DragNDrop SET AnsSel=@sel WHERE AnsSrno=@i AND Qid=@qid";
 

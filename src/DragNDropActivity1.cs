@@ -58,7 +58,7 @@ namespace CCNA
 			FrameLayout1 = FindViewById<FrameLayout> (Resource.Id.visMain1);
 			TableAns = FindViewById<LinearLayout> (Resource.Id.TableLayoutAns);
 
-			TextView bg = FindViewById<TextView>(Resource.Id.question);
+			TextView txtQuestion = FindViewById<TextView>(Resource.Id.question);
 			//Here's a way to get access to a Button widget so that
 			//when a user clicks it, something happens:
 
@@ -74,7 +74,7 @@ namespace CCNA
 			scrollv = FindViewById<ScrollView>(Resource.Id.scrollView1);
 			Lmain1 = FindViewById<LinearLayout>(Resource.Id.lmain1);
 
-			bg.Text = GetQuestion (qid);
+			txtQuestion.Text = GetQuestion (qid);
 
 			Imgname = GetImageName (qid);
 
@@ -147,7 +147,7 @@ namespace CCNA
 
 		static public int CheckIfImageDragAttempted(int qid)
 		{
-			int AnsSelected = 0;
+			int unanswered = 0;
 			int tempreset = 0;
 			int tempset = 1;
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
@@ -155,9 +155,9 @@ namespace CCNA
 				cmd.Parameters.Add (new SqliteParameter ("@tempqid", qid));
 				cmd.Parameters.Add (new SqliteParameter ("@reset",tempreset ));
 				cmd.Parameters.Add (new SqliteParameter ("@tempset",tempset ));
-				AnsSelected = Convert.ToInt32 (cmd.ExecuteScalar ());
+				unanswered = Convert.ToInt32 (cmd.ExecuteScalar ());
 			}
-			return AnsSelected;
+			return unanswered;
 		}
 
 		public void GeneratePlaceHolders1(int totalplaceholders)
@@ -170,8 +170,8 @@ namespace CCNA
 				{
 					int left = GetLeft(qid,i); 
 					int top = GetTop (qid,i);
-					int tleft = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)left, Resources.DisplayMetrics));
-					int ttop = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)top, Resources.DisplayMetrics));
+					int tleft = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, left, Resources.DisplayMetrics));
+					int ttop = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, top, Resources.DisplayMetrics));
 
 					textPlaceholder = new TextView(this);
 					textPlaceholder.SetTextColor(Color.Black);
@@ -184,17 +184,17 @@ namespace CCNA
 					textPlaceholder.LayoutParameters = layoutParams2;
 				}else
 				{
-					string correctans = GetAnsText (qid, ansselected);
+					string selectedAns = GetAnsText (qid, ansselected);
 					string originalcorrans = GetCorrectAns (qid, i);
-					if (correctans.Trim () == originalcorrans.Trim ()) {
+					if (selectedAns.Trim () == originalcorrans.Trim ()) {
 						int left = GetLeft (qid, i);
 						int top = GetTop (qid, i);
-						int tleft = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, (float)left, Resources.DisplayMetrics));
-						int ttop = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, (float)top, Resources.DisplayMetrics));
+						int tleft = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, left, Resources.DisplayMetrics));
+						int ttop = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, top, Resources.DisplayMetrics));
 
 						textPlaceholder = new TextView (this);
 						textPlaceholder.SetTextColor (Color.Black);
-						textPlaceholder.Text = correctans;
+						textPlaceholder.Text = selectedAns;
 						textPlaceholder.Id = i;
 						textPlaceholder.SetBackgroundColor (Color.Green);
 						var layoutParams2 = new FrameLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
@@ -205,12 +205,12 @@ namespace CCNA
 					} else {
 						int left = GetLeft (qid, i);
 						int top = GetTop (qid, i);
-						int tleft = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, (float)left, Resources.DisplayMetrics));
-						int ttop = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, (float)top, Resources.DisplayMetrics));
+						int tleft = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, left, Resources.DisplayMetrics));
+						int ttop = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, top, Resources.DisplayMetrics));
 
 						textPlaceholder = new TextView (this);
 						textPlaceholder.SetTextColor (Color.Black);
-						textPlaceholder.Text = correctans;
+						textPlaceholder.Text = selectedAns;
 						textPlaceholder.Id = i;
 						textPlaceholder.SetBackgroundColor (Color.Red);
 						var layoutParams2 = new FrameLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
@@ -222,8 +222,8 @@ namespace CCNA
 				}
 				FrameLayout1.AddView(textPlaceholder);
 			}
-			int iscorrect = CheckIfQuestionCorrect (qid);
-			if (iscorrect != 0) {
+			int incorrect = CheckIfQuestionCorrect (qid);
+			if (incorrect != 0) {
 				TextView txtview = FindViewById<TextView> (Resource.Id.corrAns);
 				txtview.Visibility = ViewStates.Visible;
 				FrameLayout fr = FindViewById<FrameLayout> (Resource.Id.visMain11);
@@ -238,8 +238,8 @@ namespace CCNA
 						string correctans = GetAnsText (qid, i);
 						int left = GetLeft (qid, i);
 						int top = GetTop (qid, i);
-						int tleft = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, (float)left, Resources.DisplayMetrics));
-						int ttop = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, (float)top, Resources.DisplayMetrics));
+						int tleft = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, left, Resources.DisplayMetrics));
+						int ttop = (int)(TypedValue.ApplyDimension (ComplexUnitType.Dip, top, Resources.DisplayMetrics));
 
 						textPlaceholder = new TextView (this);
 						textPlaceholder.SetTextColor (Color.Black);
@@ -447,9 +447,9 @@ namespace CCNA
 		public bool OnDrag(View v, DragEvent e)
 		{
 			if (e.Action == DragAction.Drop) {
-				View ViewState = (View)e.LocalState;
+				TextView dragged = (TextView)e.LocalState;
 				TextView viewA = (TextView)v;
-				string sdraggedviewtext = ((TextView)ViewState).Text.ToString ();
+				string sdraggedviewtext = dragged.Text;
 				viewA.Text = sdraggedviewtext;
 				viewA.SetBackgroundColor (Color.LavenderBlush);
 
@@ -473,19 +473,17 @@ namespace CCNA
 		public void GenerateAnsOptions(int totalansoptions, int qid)
 		{
 			Tbl = new TableLayout (this);
-			int totalRows = totalansoptions/2;
 			int totalCol = 2;
 
-			List<string> AnsVals = new List<string>(totalansoptions);
-			AnsVals = GetAnsValues (qid);
-			int ansconttoproduce = 1;
-			while (ansconttoproduce <= totalansoptions)
+			List<string> AnsVals = GetAnsValues (qid);
+			int ansNo = 1;
+			while (ansNo <= totalansoptions)
 			{
 				TableRow tableRow = new TableRow(this);
 				TableRow tableRow1 = new TableRow (this);
 				for (int column = 1; column <= totalCol; ++column)
 				{ 
-					if (ansconttoproduce != totalansoptions+1) {
+					if (ansNo != totalansoptions+1) {
 						TextView txt = new TextView (this);
 						TextView txt1 = new TextView (this);
 						txt1.SetHeight (20);
@@ -494,8 +492,8 @@ namespace CCNA
 						TextView txt2 = new TextView (this);
 						txt2.SetHeight (20);
 						txt2.SetPadding (5, 5, 5, 5);
-						txt.Text = AnsVals [ansconttoproduce - 1];
-						int tempid = 100 + ansconttoproduce;
+						txt.Text = AnsVals [ansNo - 1];
+						int tempid = 100 + ansNo;
 						txt.Id = tempid;
 						txt.SetBackgroundColor (Color.LavenderBlush);
 						txt.SetTextColor (Color.Black);
@@ -507,7 +505,7 @@ namespace CCNA
 						tableRow.AddView (txt2, new TableRow.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
 						tableRow1.AddView (txt1, new TableRow.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
 
-						ansconttoproduce++;
+						ansNo++;
 					}
 				}
 				Tbl.AddView (tableRow);
@@ -520,19 +518,17 @@ namespace CCNA
 		public void GenerateAnsOptions1(int totalansoptions, int qid)
 		{
 			Tbl = new TableLayout (this);
-			int totalRows = totalansoptions/2;
 			int totalCol = 2;
 
-			List<string> AnsVals = new List<string>(totalansoptions);
-			AnsVals = GetAnsValues (qid);
-			int ansconttoproduce = 1;
-			while (ansconttoproduce <= totalansoptions)
+			List<string> AnsVals = GetAnsValues (qid);
+			int ansNo = 1;
+			while (ansNo <= totalansoptions)
 			{
 				TableRow tableRow = new TableRow(this);
 				TableRow tableRow1 = new TableRow (this);
 				for (int column = 1; column <= totalCol; ++column)
 				{ 
-					if (ansconttoproduce != totalansoptions+1) {
+					if (ansNo != totalansoptions+1) {
 						TextView txt = new TextView (this);
 						TextView txt1 = new TextView (this);
 						txt1.SetHeight (20);
@@ -541,8 +537,8 @@ namespace CCNA
 						TextView txt2 = new TextView (this);
 						txt2.SetHeight (20);
 						txt2.SetPadding (5, 5, 5, 5);
-						txt.Text = AnsVals [ansconttoproduce - 1];
-						int tempid = 100 + ansconttoproduce;
+						txt.Text = AnsVals [ansNo - 1];
+						int tempid = 100 + ansNo;
 						txt.Id = tempid;
 						txt.SetBackgroundColor (Color.LavenderBlush);
 						txt.SetTextColor (Color.Black);
@@ -553,7 +549,7 @@ namespace CCNA
 						tableRow.AddView (txt2, new TableRow.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
 						tableRow1.AddView (txt1, new TableRow.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
 
-						ansconttoproduce++;
+						ansNo++;
 					}
 				}
 				Tbl.AddView (tableRow);
@@ -588,8 +584,8 @@ namespace CCNA
 				{
 					int left = GetLeft(qid,i); 
 					int top = GetTop (qid,i);
-					int tleft = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)left, Resources.DisplayMetrics));
-					int ttop = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)top, Resources.DisplayMetrics));
+					int tleft = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, left, Resources.DisplayMetrics));
+					int ttop = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, top, Resources.DisplayMetrics));
 
 					textPlaceholder = new TextView(this);
 					textPlaceholder.SetTextColor(Color.Black);
@@ -603,15 +599,15 @@ namespace CCNA
 					textPlaceholder.SetOnDragListener (this);
 				}else
 				{
-					string correctans = GetAnsText (qid, ansselected);
+					string selectedAns = GetAnsText (qid, ansselected);
 					int left = GetLeft(qid,i); 
 					int top = GetTop (qid,i);
-					int tleft = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)left, Resources.DisplayMetrics));
-					int ttop = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)top, Resources.DisplayMetrics));
+					int tleft = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, left, Resources.DisplayMetrics));
+					int ttop = (int)(TypedValue.ApplyDimension(ComplexUnitType.Dip, top, Resources.DisplayMetrics));
 
 					textPlaceholder = new TextView(this);
 					textPlaceholder.SetTextColor(Color.Black);
-					textPlaceholder.Text = correctans;
+					textPlaceholder.Text = selectedAns;
 					textPlaceholder.Id = i;
 					textPlaceholder.SetBackgroundColor (Color.LavenderBlush);
 					var layoutParams2 = new FrameLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
@@ -636,16 +632,16 @@ namespace CCNA
 		} 
 		public static string GetQuestion(int qid)
 		{
-			string quesNumber = "";
+			string question = "";
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT QName FROM Type1ImagePath WHERE QID=@qid";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
 				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
 					rdr.Read ();
-					quesNumber = rdr ["QName"].ToString ();
+					question = rdr ["QName"].ToString ();
 				}
 			}
-			return quesNumber;
+			return question;
 		}
 
 		public static int GetLeft(int qid, int i)
@@ -695,43 +691,43 @@ namespace CCNA
 
 		public static string GetCorrectAns(int qid, int i)
 		{
-			string AnsorderCoor = "";
+			string answer = "";
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT Answer FROM DragDropType1 WHERE Qid=@qid AND Dispcoranssrno=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i",i));
 				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
 					rdr.Read ();
-					AnsorderCoor = rdr ["Answer"].ToString ();
+					answer = rdr ["Answer"].ToString ();
 				}
 			}
-			return AnsorderCoor;
+			return answer;
 		}
 
 		public static string GetAnsText(int qid, int i)
 		{
-			string AnsorderCoor = "";
+			string answer = "";
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT Answer FROM DragDropType1 WHERE Qid=@qid AND AnsSrNo=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
 				cmd.Parameters.Add (new SqliteParameter ("@i",i));
 				using (SqliteDataReader rdr = cmd.ExecuteReader ()) {
 					rdr.Read ();
-					AnsorderCoor = rdr ["Answer"].ToString ();
+					answer = rdr ["Answer"].ToString ();
 				}
 			}
-			return AnsorderCoor;
+			return answer;
 		}
-		public static int GetAnsSrNo(int qid, string i)
+		public static int GetAnsSrNo(int qid, string answer)
 		{
-			int AnsorderCoor = 0;
+			int ansSrNo = 0;
 			using (SqliteCommand cmd = connection.CreateCommand ()) {
 				cmd.CommandText = "SELECT AnsSrNo FROM DragDropType1 WHERE Qid=@qid AND Answer=@i";
 				cmd.Parameters.Add (new SqliteParameter ("@qid",qid));
-				cmd.Parameters.Add (new SqliteParameter ("@i",i));
-				AnsorderCoor = Convert.ToInt32 (cmd.ExecuteScalar());
+				cmd.Parameters.Add (new SqliteParameter ("@i",answer));
+				ansSrNo = Convert.ToInt32 (cmd.ExecuteScalar());
 			}
-			return AnsorderCoor;
+			return ansSrNo;
 		}
 
 		public static string GetImageName(int qid)

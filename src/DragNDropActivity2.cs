@@ -62,9 +62,9 @@ base.OnCreate(bundle);
  glbexamType = Intent.GetIntExtra("glbexamType",-1);
 
  FindViewById<TextView>(Resource.Id.txtQid).Text = "Question ID: "+qid.ToString();
- Button cmd=FindViewById<Button>(Resource.Id.cmdClose); cmd.Click+=cmdClose_Click;
- Button cmd1 = FindViewById<Button>(Resource.Id.cmdReset); cmd1.Click+=cmdReset_Click;
- Button cmd2 = FindViewById<Button>(Resource.Id.cmdShow); cmd2.Click+=cmdShow_Click;
+ Button btnClose=FindViewById<Button>(Resource.Id.cmdClose); btnClose.Click+=cmdClose_Click;
+ Button btnReset = FindViewById<Button>(Resource.Id.cmdReset); btnReset.Click+=cmdReset_Click;
+ Button btnShow = FindViewById<Button>(Resource.Id.cmdShow); btnShow.Click+=cmdShow_Click;
  pix = Resources.GetInteger(Resource.Integer.frag_answer_text_size);
  bwidth1 = Resources.GetInteger(Resource.Integer.Dragndrop1_width);
  scale = Resources.DisplayMetrics.Density;
@@ -108,7 +108,7 @@ base.OnCreate(bundle);
 
  if((glbexamType == 1)||(glbexamType == 2))
  {
- cmd2.Enabled = false;
+ btnShow.Enabled = false;
  }
 
  NumQOptions=GetNumOfQOptions(qid);
@@ -116,9 +116,9 @@ base.OnCreate(bundle);
 
  if(rev == 1)
  {
- cmd2.Enabled = false;
- cmd1.Enabled = false;
- cmd.Text = "Close";
+ btnShow.Enabled = false;
+ btnReset.Enabled = false;
+ btnClose.Text = "Close";
  TextView txtNote = FindViewById<TextView>(Resource.Id.txtNote);
  txtNote.Text="Answers in Correct order are displayed on right.";
  txtNote.Visibility = ViewStates.Visible;
@@ -177,7 +177,7 @@ Finish();
 
 private void GenerateQuestions1(int qid, int qoptions, int aoptions)
 {
-TableLayout tbLayot=FindViewById<TableLayout>(Resource.Id.TMain1);
+TableLayout tblMain1=FindViewById<TableLayout>(Resource.Id.TMain1);
 
 for(int i = 1; i<= qoptions ; i++)
 {
@@ -187,12 +187,12 @@ txtQ= new TextView(this);
 txtA = new TextView(this);
 TextView txt = new TextView(this);
 
-string sr = GetDragQues(qid,i);
-string sr1 = GetDragAns(qid,i);
+string ques = GetDragQues(qid,i);
+string ans = GetDragAns(qid,i);
 int ind1 = GetDragAnsSel1(qid,i);
 txt.SetWidth(40);
 txt.SetHeight(40);
-txtQ.Text = sr;
+txtQ.Text = ques;
 txtQ.SetPadding(5,5,5,5);
 txtQ.SetWidth(bwidth);
 txtQ.SetHeight(bheight);
@@ -208,7 +208,7 @@ else
 txtQ.SetBackgroundColor(Android.Graphics.Color.White);
 }
 
-if(sr1 != "NA")
+if(ans != "NA")
 {
 if(ind1 == 0)
 {
@@ -224,16 +224,16 @@ if(ind1 == 0)
  tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
- tbLayot.AddView(tableRow);
+ tblMain1.AddView(tableRow);
 }
 else
 {
 int ind2 = GetDragAnsSel1(qid,i);
-string sr2 = GetDragQues(qid,ind2);
-string sr4 = GetCorrectDragAns(qid,i);
- if(sr2.Trim()==sr4.Trim())
+string selectedQues = GetDragQues(qid,ind2);
+string correctAns = GetCorrectDragAns(qid,i);
+ if(selectedQues.Trim()==correctAns.Trim())
  {
- txtA.Text = sr2;
+ txtA.Text = selectedQues;
  txtA.SetPadding(5,5,5,5);
  txtA.Id = i+10;
  txtA.SetWidth(bwidth);
@@ -245,11 +245,11 @@ string sr4 = GetCorrectDragAns(qid,i);
  tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
- tbLayot.AddView(tableRow);
+ tblMain1.AddView(tableRow);
 }
 else
 {
- txtA.Text = sr2;
+ txtA.Text = selectedQues;
  txtA.SetPadding(5,5,5,5);
  txtA.Id = i+10;
  txtA.SetWidth(bwidth);
@@ -261,7 +261,7 @@ else
  tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
- tbLayot.AddView(tableRow);
+ tblMain1.AddView(tableRow);
 }
 }
 }
@@ -274,11 +274,11 @@ tableRow.SetPadding(5,5,5,5);
 tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txtB,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
-tbLayot.AddView(tableRow);
+tblMain1.AddView(tableRow);
 }
 }
 
-TableLayout tbLayout=FindViewById<TableLayout>(Resource.Id.TMain2);
+TableLayout tblMain2=FindViewById<TableLayout>(Resource.Id.TMain2);
 for(int i = 1; i<= qoptions ; i++)
 {
 
@@ -287,13 +287,13 @@ TableRow tableRow = new TableRow(this);
 txtQ= new TextView(this);
 txtA= new TextView(this);
 TextView txt=new TextView(this);
-string sr = GetDragQues(qid,i);
-string sr1 = GetDragAns(qid,i);
+string ques = GetDragQues(qid,i);
+string ans = GetDragAns(qid,i);
 int ind1 = GetDragAnsSel1(qid,i);
 txt.SetWidth(40);
 txt.SetHeight(40);
 
-txtQ.Text = sr;
+txtQ.Text = ques;
 txtQ.SetPadding(5,5,5,5); 
 txtQ.SetWidth(bwidth);
 txtQ.SetHeight(bheight);
@@ -309,10 +309,10 @@ else
 txtQ.SetBackgroundColor(Android.Graphics.Color.White);
 }
 
-if(sr1 != "NA")
+if(ans != "NA")
 {
-string sr2 = GetCorrectDragAns(qid,i);
-txtA.Text = sr2;
+string correctAns = GetCorrectDragAns(qid,i);
+txtA.Text = correctAns;
 txtA.SetPadding(5,5,5,5);
 txtA.Id = i+10;
 txtA.SetWidth(bwidth);
@@ -324,7 +324,7 @@ tableRow.SetPadding(5,5,5,5);
 tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
-tbLayout.AddView(tableRow);
+tblMain2.AddView(tableRow);
 }
 else
 {
@@ -335,7 +335,7 @@ tableRow.SetPadding(5,5,5,5);
 tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txtB,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
-tbLayout.AddView(tableRow);
+tblMain2.AddView(tableRow);
 }
 
 }  
@@ -345,7 +345,7 @@ tbLayout.AddView(tableRow);
 private void GenerateQuestions(int qid, int qoptions, int aoptions)
 {
 
-TableLayout tbLayot=FindViewById<TableLayout>(Resource.Id.TMain1);
+TableLayout tblMain1=FindViewById<TableLayout>(Resource.Id.TMain1);
 for(int i = 1; i<= qoptions ; i++)
 {
 
@@ -355,12 +355,12 @@ txtQ= new TextView(this);
 txtA = new TextView(this);
 TextView txt = new TextView(this);
 
-string sr = GetDragQues(qid,i);
-string sr1 = GetDragAns(qid,i);
+string ques = GetDragQues(qid,i);
+string ans = GetDragAns(qid,i);
 int ind1 = GetDragAnsSel1(qid,i);
 txt.SetWidth(40);
 txt.SetHeight(40);
-txtQ.Text = sr;
+txtQ.Text = ques;
 txtQ.SetPadding(5,5,5,5); 
 txtQ.SetWidth(bwidth);
 txtQ.SetHeight(bheight);
@@ -377,7 +377,7 @@ txtQ.SetBackgroundColor(Android.Graphics.Color.White);
 }
 txtQ.SetOnTouchListener(this);
 
-if(sr1 != "NA")
+if(ans != "NA")
 {
 if(ind1 == 0)
 {
@@ -394,12 +394,12 @@ if(ind1 == 0)
  tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
- tbLayot.AddView(tableRow);
+ tblMain1.AddView(tableRow);
 }
 else
 {
- string sr2 = GetDragQues(qid,ind1);
- txtA.Text = sr2;
+ string selectedQues = GetDragQues(qid,ind1);
+ txtA.Text = selectedQues;
  txtA.SetPadding(5,5,5,5);
  txtA.Id = i+10;
  txtA.SetWidth(bwidth);
@@ -412,7 +412,7 @@ else
  tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
  tableRow.AddView(txtA,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
- tbLayot.AddView(tableRow);
+ tblMain1.AddView(tableRow);
 }
 }
 else
@@ -424,7 +424,7 @@ tableRow.SetPadding(5,5,5,5);
 tableRow.AddView(txtQ,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txt,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
 tableRow.AddView(txtB,new TableRow.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent));
-tbLayot.AddView(tableRow);
+tblMain1.AddView(tableRow);
 }
 
 }
@@ -435,8 +435,7 @@ public bool OnTouch(View v, MotionEvent e)
 
 if(e.Action == MotionEventActions.Down)
 {
-string data = "";
-ClipData dragData = ClipData.NewPlainText(data,data);
+ClipData dragData = ClipData.NewPlainText("","");
 View.DragShadowBuilder shadow = new  View.DragShadowBuilder(v);
 v.StartDrag(dragData,shadow,v,0);
 oldY = e.RawY;
@@ -448,13 +447,11 @@ public bool OnDrag(View v, DragEvent e)
 {
 if(e.Action == DragAction.Drop)
 {
-View vw1 = (View)e.LocalState;
+TextView dragged = (TextView)e.LocalState;
 TextView txt1 = (TextView) v;
-TextView tvw1 = (TextView)vw1;
-string data = tvw1.Text.ToString();
-txt1 .Text = data;
+txt1 .Text = dragged.Text;
 txt1.SetBackgroundColor(Android.Graphics.Color.LightBlue);
-txt1.Tag = tvw1.Tag;
+txt1.Tag = dragged.Tag;
 }
 else if(e.Action == DragAction.Location)
 {
@@ -490,10 +487,10 @@ void cmdShow_Click(object sender, EventArgs e)
 
 for(int i = 1; i<= NumAOptions;i++)
 {
-string sr1 = GetCorrectDragAns(qid,i);
-int ind = GetCorrectDragAns2(qid,sr1);
+string correctAns = GetCorrectDragAns(qid,i);
+int ind = GetCorrectDragAns2(qid,correctAns);
 TextView txtA1 = FindViewById<TextView>(i+10);
-txtA1.Text=sr1;
+txtA1.Text=correctAns;
 txtA1.SetTextSize ( Android.Util.ComplexUnitType.Sp,pix);
 txtA1.SetBackgroundColor(Android.Graphics.Color.LightBlue);
 txtA1.Tag = ind;
@@ -506,11 +503,11 @@ void cmdReset_Click(object sender, EventArgs e)
 
 for(int i = 1; i<= NumAOptions; i++)
 {
-string sr = GetDragQues(qid,i);
-string sr1 = GetDragAns(qid,i);
+string ques = GetDragQues(qid,i);
+string ans = GetDragAns(qid,i);
 TextView txtQ1 = FindViewById<TextView>(i);
 TextView txtA1 = FindViewById<TextView>(i+10);
-txtQ1.Text = sr;
+txtQ1.Text = ques;
 txtA1.Text="";
 txtA1.SetTextSize ( Android.Util.ComplexUnitType.Sp,pix);
 txtA1.SetBackgroundColor(Android.Graphics.Color.LightGray);
@@ -567,10 +564,10 @@ int correct =0;
 for(int i =1; i<= NumAOptions ; i++ )
 {
 int ind = GetDragAnsSel1(qid,i);
-string sr = GetDragQues(qid,ind);
-string sr1 = GetCorrectDragAns(qid,i);
+string selectedQues = GetDragQues(qid,ind);
+string correctAns = GetCorrectDragAns(qid,i);
 
-if(sr.Trim() == sr1.Trim())
+if(selectedQues.Trim() == correctAns.Trim())
 {
 correct = correct + 1;
 }
@@ -629,13 +626,13 @@ return sel;
 }
 
 
-public static int GetCorrectDragAns2(int qid,string i)
+public static int GetCorrectDragAns2(int qid,string question)
 { int sel=0; 
 using(SqliteCommand selectCommand = connection.CreateCommand())
 {
 selectCommand.CommandText = "SELECT AnsInd FROM DragNDrop1 WHERE QId=@qid AND Question=@i";
 selectCommand.Parameters.Add(new SqliteParameter("@qid",qid));
-selectCommand.Parameters.Add(new SqliteParameter("@i",i));
+selectCommand.Parameters.Add(new SqliteParameter("@i",question));
 using(SqliteDataReader reader = selectCommand.ExecuteReader())
 {
 reader.Read();
@@ -713,7 +710,7 @@ return question;
 
 
 public static string GetDragAns(int qid, int sr)
-{ string question="";
+{ string answer="";
 using(SqliteCommand selectCommand = connection.CreateCommand())
 {
 selectCommand.CommandText = "SELECT Answer FROM DragNDrop1 WHERE AnsInd=@i AND Qid=@qid";
@@ -722,10 +719,10 @@ selectCommand.Parameters.Add(new SqliteParameter("@i",sr));
 using(SqliteDataReader reader = selectCommand.ExecuteReader())
 {
 reader.Read();
-question=reader["Answer"].ToString(); 
+answer=reader["Answer"].ToString(); 
 }
 }
-return question;
+return answer;
 }
 
 public static int GetNumOfQOptions(int qid)
@@ -745,12 +742,12 @@ return rows;
 
 public static int GetNumOfAOptions(int qid)
 {
-string sr = "NA"; int rows = 0;
+string na = "NA"; int rows = 0;
 using(SqliteCommand command1 = connection.CreateCommand())
 {
 command1.CommandText = "SELECT COUNT(*) FROM DragNDrop1 WHERE Qid=@qid AND Answer !=@i";
 command1.Parameters.Add(new SqliteParameter("@qid",qid));
-command1.Parameters.Add(new SqliteParameter("@i",sr));
+command1.Parameters.Add(new SqliteParameter("@i",na));
 rows=Convert.ToInt32(command1.ExecuteScalar());
 }
 return rows;
