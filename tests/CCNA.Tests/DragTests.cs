@@ -4,7 +4,7 @@ using Xunit;
 
 namespace CCNA.Tests
 {
-    // Job 11: the drag-and-drop screens DT2 (QId 3, 7), DT1 (QId 5) and DT3 (QId 9).
+    // The drag-and-drop screens DT2 (QId 3, 7), DT1 (QId 5) and DT3 (QId 9).
     public class DragTests
     {
         static AppSession Learn(int start, int count)

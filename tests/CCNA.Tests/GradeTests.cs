@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CCNA.Tests
 {
-    // Jobs 12 to 14: the grade sheet and saving it, the exam review, the saved results.
+    // The grade sheet and saving it, the exam review, the saved results.
     public class GradeTests
     {
         static readonly string Today = DateTime.Today.Month + "/" + DateTime.Today.Day + "/" + DateTime.Today.Year;

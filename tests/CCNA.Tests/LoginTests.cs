@@ -4,7 +4,7 @@ using Xunit;
 
 namespace CCNA.Tests
 {
-    // Jobs 1 to 5: Login, its menu, exit and the rate prompt, Feedback, the FAQ screen.
+    // Login, its menu, exit and the rate prompt, Feedback, the FAQ screen.
     public class LoginTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace CCNA.Tests
 {
-    // Jobs 6 to 10 from a session: the Mode screen, learn and exam sessions (MainActivity), notes, explanation, exhibit, review list.
+    // The Mode screen, learn and exam sessions (MainActivity), notes, explanation, exhibit, review list.
     public class SessionTests
     {
         static AppSession LoggedIn()
