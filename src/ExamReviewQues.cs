@@ -1131,7 +1131,7 @@ namespace CCNA
             {
                 command.CommandText = "SELECT Incorrect FROM QuestIds WHERE QId=@tempqid";
                 command.Parameters.Add(new SqliteParameter("@tempqid", tempqid));//store column value into localvar in the iteration 
-                incorrect = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into count
+                incorrect = Convert.ToInt32(command.ExecuteScalar());      //change datatype to int and store into incorrect
             }
             return incorrect;
         }
